@@ -1,6 +1,5 @@
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 
 using SQLHelper;
 using Pub_Class;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Excel=Microsoft.Office.Interop.Excel;
 using SQLHelper;
 using DBUtility;
 namespace DBUtility
