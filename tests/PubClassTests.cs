@@ -77,5 +77,52 @@ namespace Tests
             ClsPub.GetGridView(grd, "frmY", sDir);
             Assert.Equal(60, grd.Columns[0].Width);
         }
+
+        [Fact]
+        public void GridViewFun_EditColumns_AddDeleteRows_NullRows_Numbers()
+        {
+            ClsGridViewFun oFun = new ClsGridViewFun { NoCol = 1, DisplayNoCol = true };
+            oFun.BuildAllowEditCols(new[] { "2", "3" });
+            Assert.True(oFun.FindAllowEditCol(3));
+            Assert.False(oFun.FindAllowEditCol(1));
+            oFun.BuildAllowEditCols(new string[0]);
+            Assert.False(oFun.FindAllowEditCol(2));
+
+            Form oFrm = new Form();
+            DataGridView grd = oFun.ogrdMain;
+            grd.AllowUserToAddRows = false;
+            oFrm.Controls.Add(grd);
+            grd.Columns.Add("flag", "");
+            grd.Columns.Add("no", "序号");
+            grd.Columns.Add("name", "名称");
+            TestEnv.ShowDialog(oFrm, () =>
+            {
+                oFun.Sub_AddRow();
+                grd.Rows.Add("*", "", "物料A");
+                grd.Rows.Add("*", "", "");
+                Assert.Equal(1, oFun.GetNullRows());
+                grd.CurrentCell = grd.Rows[1].Cells[2];
+                oFun.Sub_AddRow();
+                Assert.Equal(3, grd.RowCount);
+                grd.Rows[2].Cells[2].Value = "物料B";
+                Assert.Equal(0, oFun.GetNullRows());
+                grd.CurrentCell = grd.Rows[1].Cells[2];
+                oFun.Sub_AddRow();
+                Assert.Equal(4, grd.RowCount);
+                Assert.Equal("物料A", grd.Rows[2].Cells[2].Value);
+                Assert.Equal("3", grd.Rows[2].Cells[1].Value);
+
+                TestEnv.MessageBoxAnswer = DialogResult.Cancel;
+                grd.CurrentCell = grd.Rows[2].Cells[2];
+                oFun.Sub_DelRow();
+                TestEnv.MessageBoxAnswer = DialogResult.OK;
+                Assert.Equal("物料A", grd.Rows[2].Cells[2].Value);
+                oFun.Sub_DelRow();
+                Assert.Equal(4, grd.RowCount);
+                Assert.Equal("物料B", grd.Rows[2].Cells[2].Value);
+                Assert.Equal("4", grd.Rows[3].Cells[1].Value);
+                oFrm.Close();
+            });
+        }
     }
 }

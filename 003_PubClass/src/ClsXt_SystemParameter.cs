@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Collections.Generic;
 
 namespace Pub_Class
@@ -34,7 +35,13 @@ namespace Pub_Class
 
                 foreach (ClsXt_SystemParameterMain Add_EItem in DetailColl)
                 {
-                    
+                    // Each field's name is its HKey, so every value goes back under the key ShowBill reads.
+                    foreach (System.Reflection.FieldInfo oField in typeof(ClsXt_SystemParameterMain).GetFields())
+                    {
+                        SqlParameter[] oParams = { new SqlParameter("@HKey", oField.Name), new SqlParameter("@HValue", ClsPub.isStrNull(oField.GetValue(Add_EItem))) };
+                        oCn.RunProc("insert into Xt_SystemParameter (HKey,HValue) select @HKey,'' where not exists (select 1 from Xt_SystemParameter where HKey=@HKey)", oParams);
+                        oCn.RunProc("update Xt_SystemParameter set HValue=@HValue where HKey=@HKey", oParams);
+                    }
                 }
                 sReturn = "新增成功！";
                 // Commit comes after sReturn is set, so a failing Commit still reaches the catch,

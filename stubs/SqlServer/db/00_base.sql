@@ -1,0 +1,4 @@
+-- Stand-in for SQL Server, used by the tests and the example only; the real database belongs to the host ERP.
+-- Every db/*.sql file runs in file-name order on a fresh SQLite database at each server start (plain SQLite
+-- DDL/DML; declare TEXT columns COLLATE NOCASE). db/proc/<name>.sql holds the procedure <name>: first line
+-- "-- params: @a, @b", then SQLite statements separated by ';' ("return <expr>;" sets the return status).
