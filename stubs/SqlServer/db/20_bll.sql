@@ -24,8 +24,9 @@ create table Gy_BarCodeBill (HItemID integer primary key, HBarCode text collate 
 -- source bill's name and the WMS bill type (HBillType) it may be scanned into
 create table Xt_BarCodeType (HSourceNumber text collate nocase, HBillType text collate nocase, HSourceName text collate nocase, BarCodeType text collate nocase);
 
--- warehouses (HSPFlag: stock places managed), stock places, departments, suppliers
-create table Gy_Warehouse (HItemID integer primary key, HNumber text collate nocase, HName text collate nocase, HSPFlag bit not null default 0);
+-- warehouses (HSPFlag: stock places managed; HParentID/HEndFlag: the category tree of the lookup dialogs), stock places, departments, suppliers
+create table Gy_Warehouse (HItemID integer primary key, HNumber text collate nocase, HName text collate nocase, HSPFlag bit not null default 0,
+  HParentID int not null default 0, HEndFlag bit not null default 1);
 create table Gy_StockPlace (HItemID integer primary key, HNumber text collate nocase, HName text collate nocase, HWHID bigint default 0);
 create table Gy_Department (HItemID integer primary key, HNumber text collate nocase, HName text collate nocase);
 create table Gy_Supplier (HItemID integer primary key, HNumber text collate nocase, HName text collate nocase);
