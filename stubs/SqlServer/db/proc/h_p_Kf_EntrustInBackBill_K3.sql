@@ -1,0 +1,3 @@
+-- params: @HInterID, @HBillNo, @HSourceType
+-- Saves the entrust-in-back bill into K3 WISE (see h_p_K3_SaveICStockBill).
+exec h_p_K3_SaveICStockBill @HInterID, @HBillNo, @HSourceType, '委外退库单'
