@@ -633,7 +633,11 @@ namespace Pub_Control
 
             if(SqlWhere.Trim().Length!=0)
             {
-                SqlWhere=SqlWhere.Substring(0,SqlWhere.Trim().Length-3);
+                SqlWhere=SqlWhere.TrimEnd();
+                if (SqlWhere.EndsWith(" AND"))
+                    SqlWhere=SqlWhere.Substring(0,SqlWhere.Length-4);
+                else if (SqlWhere.EndsWith(" OR"))
+                    SqlWhere=SqlWhere.Substring(0,SqlWhere.Length-3);
                 SqlStr=strSql +" AND "+SqlWhere;
             }
             else
