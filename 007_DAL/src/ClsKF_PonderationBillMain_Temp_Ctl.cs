@@ -553,7 +553,7 @@ namespace DAL
             double dLeft = ClsPub.isDoule(ds.Tables[0].Rows[0]["HBarQty"]) - ClsPub.isDoule(ds.Tables[0].Rows[0]["HUsedQty"]);
             if (dLeft <= 0)
             {
-                sErrMsg = "条码已扫描，请勿重复扫描！";
+                sErrMsg = "存在相同条码，请勿重复扫描！";
                 return false;
             }
             if (sQty > dLeft)
