@@ -58,7 +58,7 @@ namespace Tests
                 Assert.Equal("2802 成品仓2800", oRet.HWhID + " " + oRet.HWhName);
                 Assert.NotNull(oBill.get_CheckTypeByBarCode_MulSource("M2800B", 2804, "1202", "CP2804", "张三", 0, 0, 0, false, "3710", 0, true, false, ref sErr));
                 Assert.Equal("M2800A 2802|M2800B-XF 2802", List(Rows(2804, ""), "HBarCode", "HWhID"));
-                TestEnv.Exec("insert into Gy_Warehouse values (2803,'W28003','降等品仓2800',0)");
+                TestEnv.Exec("insert into Gy_Warehouse (HItemID,HNumber,HName,HSPFlag) values (2803,'W28003','降等品仓2800',0)");
                 oRet = oBill.get_CheckTypeByBarCode_MulSource("M2800B", 2804, "1202", "CP2804", "张三", 0, 0, 0, false, "3710", 0, false, true, ref sErr);
                 Assert.Equal("2803 降等品仓2800", oRet.HWhID + " " + oRet.HWhName);
 
@@ -270,7 +270,7 @@ namespace Tests
         /// </summary>
         private static void Seed(int k)
         {
-            TestEnv.Exec($@"insert into Gy_Warehouse values ({k}+1,'W{k}1','原料仓{k}',0),({k}+2,'W{k}2','成品仓{k}',1);
+            TestEnv.Exec($@"insert into Gy_Warehouse (HItemID,HNumber,HName,HSPFlag) values ({k}+1,'W{k}1','原料仓{k}',0),({k}+2,'W{k}2','成品仓{k}',1);
 insert into Gy_StockPlace values ({k}+1,'SP{k}','货架{k}',{k}+2);
 insert into Gy_Department values ({k}+1,'D{k}','仓储部{k}');
 insert into Gy_Supplier values ({k}+1,'S{k}','供应商{k}');
