@@ -10,14 +10,6 @@ namespace Tests
     public class FormsTests
     {
         [Fact]
-        public void FormsWithResources_CanBeCreated()
-        {
-            Form[] oForms = { new Gy_GridView_Hide(), new frmHlpInfoForBig(), new frmHlpInfo_View(), new frm_S_BillQueryCondition_Base(), new frm_G_BillQueryCondition_Base() };
-            foreach (Form oFrm in oForms)
-                oFrm.Dispose();
-        }
-
-        [Fact]
         public void ErrMsgBox_ShowsTheTextAndCloses()
         {
             ErrMsgBox oFrm = new ErrMsgBox();

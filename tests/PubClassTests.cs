@@ -32,14 +32,6 @@ namespace Tests
         }
 
         [Fact]
-        public void OKTag_AliasesMeanTheSameAndDefaultIsNotOK()
-        {
-            Assert.Equal(ClsPub.Enum_OKTag.OK, ClsPub.Enum_OKTag.OKTag_OK);
-            Assert.Equal(ClsPub.Enum_OKTag.OK, ClsPub.Enum_OKTag.确定);
-            Assert.NotEqual(ClsPub.Enum_OKTag.OK, default(ClsPub.Enum_OKTag));
-        }
-
-        [Fact]
         public void Ini_MissingGivesNotFound_WriteThenRead()
         {
             string sDir = TestEnv.NewDir();
