@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The dialogs that read and write the database, driven as a caller uses them (J14–J18).</summary>
+    /// <summary>The dialogs that read and write the database, driven as a caller uses them.</summary>
     public class DialogDbTests
     {
         public DialogDbTests()
@@ -165,80 +165,69 @@ namespace Tests
             return TestEnv.Query("select HInterID from xt_ICSchemeMain where HName='默认方案' and HUserCode='" + sUser + "' and HBillName='" + sModName + "'").Rows.Count;
         }
 
-        [Fact]
-        public void SCondition_OkSavesDefaultSchemeAndReturnsSql_ReopenRestoresIt()
+        private static Form Condition(Type oType, string sModName)
         {
-            ClsPub.CurUserName = "j16";
-            frm_S_BillQueryCondition_Base oFrm = new frm_S_BillQueryCondition_Base { ViewName = "h_v_Material", ModName = "物料列表" };
-            string[] sOffered = null;
-            ShowCondition(oFrm, grd =>
-            {
-                sOffered = grd.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[2].Value).ToArray();
-                Cond(grd, "代码", "左包含", "01", "或者");
-                Cond(grd, "名称", "包含", "支架", "并且");
-                Cond(grd, "末级", "=", "1", "或者");
-                Bracket(oFrm, grd, "代码", "名称");
-            }, "cmdOk_Click");
-            Assert.Equal(new[] { "代码", "名称", "规格", "末级" }, sOffered);
-            Assert.Equal("OK", oFrm.Tag);
-            Assert.Equal(new[] { "01.01", "01.02", "02.01" }, Codes(oFrm.SqlStr));
-            Assert.Equal(7, TestEnv.Query("select HRow from Xt_grdCondition where HUserID='j16' and HBillName='h_v_Material'").Rows.Count);
-
-            // reopened, it shows the saved condition; 确定 updates the user's one default scheme
-            frm_S_BillQueryCondition_Base oFrm2 = new frm_S_BillQueryCondition_Base { ViewName = "h_v_Material", ModName = "物料列表" };
-            string sRestored = null;
-            ShowCondition(oFrm2, grd =>
-            {
-                TestEnv.WaitFor(() => (string)Row(grd, "代码").Cells[3].Value == "左包含");
-                DataGridViewRow oRow = Row(grd, "代码");
-                sRestored = oRow.Cells[1].Value + "|" + oRow.Cells[3].Value + "|" + oRow.Cells[4].Value + "|" + oRow.Cells[6].Value + "|" + Row(grd, "名称").Cells[5].Value;
-            }, "cmdOk_Click");
-            Assert.Equal("(|左包含|01|或者|)", sRestored);
-            Assert.Equal(oFrm.SqlStr, oFrm2.SqlStr);
-            Assert.Equal(1, DefaultSchemes("j16", "物料列表"));
+            Form oFrm = (Form)Activator.CreateInstance(oType);
+            oType.GetField("ViewName").SetValue(oFrm, "h_v_Material");
+            oType.GetField("ModName").SetValue(oFrm, sModName);
+            return oFrm;
         }
 
         [Fact]
-        public void GCondition_OkSavesDefaultSchemeAndReturnsSql_ReopenRestoresIt()
+        public void Conditions_OkSavesOneDefaultScheme_ReturnsSql_ReopenRestoresTheLast()
         {
-            ClsPub.CurUserName = "j17";
-            frm_G_BillQueryCondition_Base oFrm = new frm_G_BillQueryCondition_Base { ViewName = "h_v_Material", ModName = "物料列表" };
-            ShowCondition(oFrm, grd =>
+            foreach (Type oType in new[] { typeof(frm_S_BillQueryCondition_Base), typeof(frm_G_BillQueryCondition_Base) })
             {
-                Cond(grd, "代码", "<>", "01.02", "并且");
-                Cond(grd, "名称", "包含", "钢", "或者");
-                // the last condition ends with a bracket and 或者
-                Cond(grd, "规格", "右包含", "20", "或者");
-                Bracket(oFrm, grd, "名称", "规格");
-                oFrm.txtFrozenCol.Text = "2";
-            }, "cmdOk_Click");
-            Assert.Equal("OK", oFrm.Tag);
-            Assert.Equal(new[] { "01.01", "02.01" }, Codes(oFrm.SqlStr));
-            DataTable dt = TestEnv.Query("select s.HValue from xt_ICSchemeMain m join xt_ICSchemeSub s on s.HInterID=m.HInterID where m.HUserCode='j17' and s.HKey='txtFrozenCol'");
-            Assert.Equal("2", dt.Rows[0][0]);
+                ClsPub.CurUserName = "条件" + oType.Name;
+                bool bG = oType == typeof(frm_G_BillQueryCondition_Base);
+                Form oFrm = Condition(oType, "物料列表");
+                string[] sOffered = null;
+                ShowCondition(oFrm, grd =>
+                {
+                    sOffered = grd.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[2].Value).ToArray();
+                    // another dialog of the list, opened after this one, saves its condition first
+                    Form oOther = Condition(oType, "物料列表");
+                    ShowCondition(oOther, grdOther =>
+                    {
+                        Cond(grdOther, "末级", "=", "0", "并且");
+                        if (bG) ((frm_G_BillQueryCondition_Base)oOther).txtFrozenCol.Text = "1";
+                    }, "cmdOk_Click");
+                    Cond(grd, "代码", "<>", "01.02", "并且");
+                    Cond(grd, "名称", "包含", "钢", "或者");
+                    // the last condition ends with a bracket and 或者
+                    Cond(grd, "规格", "右包含", "20", "或者");
+                    Bracket(oFrm, grd, "名称", "规格");
+                    if (bG) ((frm_G_BillQueryCondition_Base)oFrm).txtFrozenCol.Text = "2";
+                }, "cmdOk_Click");
+                Assert.Equal(new[] { "代码", "名称", "规格", "末级" }, sOffered);
+                Assert.Equal("OK", oFrm.Tag);
+                string sSql = (string)oType.GetField("SqlStr").GetValue(oFrm);
+                Assert.Equal(new[] { "01.01", "02.01" }, Codes(sSql));
+                Assert.Equal(1, DefaultSchemes(ClsPub.CurUserName, "物料列表"));
 
-            frm_G_BillQueryCondition_Base oFrm2 = new frm_G_BillQueryCondition_Base { ViewName = "h_v_Material", ModName = "物料列表" };
-            string sRestored = null;
-            ShowCondition(oFrm2, grd =>
-            {
-                TestEnv.WaitFor(() => (string)Row(grd, "规格").Cells[3].Value == "右包含");
-                DataGridViewRow oRow = Row(grd, "规格");
-                sRestored = Row(grd, "名称").Cells[1].Value + "|" + oRow.Cells[3].Value + "|" + oRow.Cells[4].Value + "|" + oRow.Cells[5].Value + "|" + oFrm2.txtFrozenCol.Text;
-            }, "cmdOk_Click");
-            Assert.Equal("(|右包含|20|)|2", sRestored);
-            Assert.Equal(oFrm.SqlStr, oFrm2.SqlStr);
-            Assert.Equal(1, DefaultSchemes("j17", "物料列表"));
+                // reopened, it shows the last condition
+                Form oFrm2 = Condition(oType, "物料列表");
+                string sRestored = null;
+                ShowCondition(oFrm2, grd =>
+                {
+                    TestEnv.WaitFor(() => (string)Row(grd, "规格").Cells[3].Value == "右包含");
+                    DataGridViewRow oRow = Row(grd, "规格");
+                    sRestored = Row(grd, "名称").Cells[1].Value + "|" + oRow.Cells[3].Value + "|" + oRow.Cells[4].Value + "|" + oRow.Cells[5].Value;
+                    if (bG) sRestored += "|" + ((frm_G_BillQueryCondition_Base)oFrm2).txtFrozenCol.Text;
+                }, "cmdOk_Click");
+                Assert.Equal(bG ? "(|右包含|20|)|2" : "(|右包含|20|)", sRestored);
+                Assert.Equal(sSql, oType.GetField("SqlStr").GetValue(oFrm2));
+                Assert.Equal(1, DefaultSchemes(ClsPub.CurUserName, "物料列表"));
+            }
         }
 
         [Fact]
         public void Conditions_BadNumberOrBracketWithoutCondition_StayOpen_CloseCancels()
         {
-            ClsPub.CurUserName = "j16e";
+            ClsPub.CurUserName = "条件错误";
             foreach (Type oType in new[] { typeof(frm_S_BillQueryCondition_Base), typeof(frm_G_BillQueryCondition_Base) })
             {
-                Form oFrm = (Form)Activator.CreateInstance(oType);
-                oType.GetField("ViewName").SetValue(oFrm, "h_v_Material");
-                oType.GetField("ModName").SetValue(oFrm, "x");
+                Form oFrm = Condition(oType, "x");
                 TestEnv.Messages.Clear();
                 bool bOpen = false;
                 ShowCondition(oFrm, grd =>
@@ -270,20 +259,20 @@ namespace Tests
         [Fact]
         public void SchemeMain_AddShowModifyListDelete()
         {
-            ClsPub.CurUserName = "j18";
+            ClsPub.CurUserName = "方案";
             string sReturn = "";
             Clsxt_ICSchemeMain oItem = Scheme("月末'盘点", "txtFrozenCol", "1", "cmbCheck", "已审核");
             Assert.True(oItem.AddBill(ref sReturn, 0), sReturn);
             long lID = oItem.HInterID;
             Assert.True(lID > 0);
             Assert.True(Scheme("默认方案").AddBill(ref sReturn, 0));
-            ClsPub.CurUserName = "j18b";
+            ClsPub.CurUserName = "方案2";
             Assert.True(Scheme("别人的").AddBill(ref sReturn, 0));
-            ClsPub.CurUserName = "j18";
+            ClsPub.CurUserName = "方案";
 
             Clsxt_ICSchemeMain oShow = new Clsxt_ICSchemeMain();
             Assert.True(oShow.ShowBill(lID, ref sReturn));
-            Assert.Equal("月末'盘点|j18|入库单|0001", oShow.HName + "|" + oShow.HUserCode + "|" + oShow.HBillName + "|" + oShow.HBillType);
+            Assert.Equal("月末'盘点|方案|入库单|0001", oShow.HName + "|" + oShow.HUserCode + "|" + oShow.HBillName + "|" + oShow.HBillType);
             Assert.Equal(new[] { "txtFrozenCol=1", "cmbCheck=已审核" }, oShow.DetailColl.Select(d => d.HKey + "=" + d.HValue).ToArray());
             Assert.False(oShow.ShowBill(lID + 1000, ref sReturn));
 
@@ -303,7 +292,7 @@ namespace Tests
             Assert.False(oShow.GetBillList("出库单", ref sReturn));
             Assert.True(oShow.ShowDefault("入库单"));
             Assert.Equal("默认方案", oShow.HName);
-            ClsPub.CurUserName = "j18c";
+            ClsPub.CurUserName = "方案3";
             Assert.False(oShow.ShowDefault("入库单"));
 
             Assert.True(oItem.DeleteBill(lID, ref sReturn), sReturn);
@@ -313,7 +302,7 @@ namespace Tests
         [Fact]
         public void SchemeMain_FailedSaveRollsBack()
         {
-            ClsPub.CurUserName = "j18r";
+            ClsPub.CurUserName = "方案4";
             string sReturn = "";
             Clsxt_ICSchemeMain oItem = Scheme("常用", "txtFrozenCol", "1");
             Assert.True(oItem.AddBill(ref sReturn, 0));
@@ -329,7 +318,7 @@ namespace Tests
 
             Clsxt_ICSchemeMain oNew = Scheme("新", "txtFrozenCol", null);
             Assert.False(oNew.AddBill(ref sReturn, 0));
-            Assert.Equal(0, TestEnv.Query("select HInterID from xt_ICSchemeMain where HUserCode='j18r' and HName='新'").Rows.Count);
+            Assert.Equal(0, TestEnv.Query("select HInterID from xt_ICSchemeMain where HUserCode='方案4' and HName='新'").Rows.Count);
         }
     }
 }

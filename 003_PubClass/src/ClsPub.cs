@@ -158,7 +158,7 @@ namespace Pub_Class
         }
         #endregion
 
-        #region 单据内码与单号（从数据库 Xt_BillID 取号，同一单据类型不会重复）
+        #region 单据内码与单号（从数据库 Xt_BillID 取号：内码全局不重复，单号按单据类型不重复）
         /// <summary>
         /// 取单据类型的下一个计数。bUpdate 为 false 时只看不占用。
         /// </summary>
@@ -184,14 +184,17 @@ namespace Pub_Class
             }
         }
 
+        /// <summary>
+        /// 单据内码：各单据类型共用一个计数（Xt_BillID 中单据类型为空的一行），内码不会跨单据类型重复
+        /// </summary>
         public static long CreateBillID(string sBillType, ref string sReturn)
         {
-            return GetBillNextID(sBillType, "HMaxID", true, ref sReturn);
+            return GetBillNextID("", "HMaxID", true, ref sReturn);
         }
 
         public static long CreateBillID_Prod(string HTranType, ref string sErrMsg)
         {
-            return GetBillNextID(HTranType, "HMaxID", true, ref sErrMsg);
+            return CreateBillID(HTranType, ref sErrMsg);
         }
 
         /// <summary>

@@ -314,7 +314,7 @@ namespace Pub_Control
             // 
             // imageList1
             // 
-            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16) });    // 空白占位图：Mono 读不了 ImageListStreamer 资源
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16) });    // 空白占位图：源码中没有这些图片
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "stock_add-bookmark.ico");
             // 
@@ -633,11 +633,7 @@ namespace Pub_Control
 
             if(SqlWhere.Trim().Length!=0)
             {
-                SqlWhere=SqlWhere.TrimEnd();
-                if (SqlWhere.EndsWith(" AND"))
-                    SqlWhere=SqlWhere.Substring(0,SqlWhere.Length-4);
-                else if (SqlWhere.EndsWith(" OR"))
-                    SqlWhere=SqlWhere.Substring(0,SqlWhere.Length-3);
+                SqlWhere=SqlWhere.Substring(0,SqlWhere.TrimEnd().Length-3);
                 SqlStr=strSql +" AND "+SqlWhere;
             }
             else
@@ -767,7 +763,7 @@ namespace Pub_Control
             if (HInterID == 0)
             {
                 //如果没有指定HinterID那么默认取出该单据当前人所指定的默认过滤方案
-                if (oItem.ShowDefault(ViewName) == true)
+                if (oItem.ShowDefault(ModName) == true)
                 {
                     HInterID = oItem.HInterID;
                     BillStatus = ClsPub.Enum_BillStatus.enuBilStatus_Edit;

@@ -152,7 +152,7 @@ namespace Pub_Control
         {
             if (HInterID == 0)
             {
-                if (oItem.ShowDefault(ViewName))
+                if (oItem.ShowDefault(ModName))
                 {
                     HInterID = oItem.HInterID;
                     BillStatus = ClsPub.Enum_BillStatus.Modify;
