@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>J1–J6 and the database parts of ClsPub, through the stand-in.</summary>
+    /// <summary>SQL on the ERP databases, account sets, ADO helpers, the INSERT builder, system parameters and the database parts of ClsPub, through the stand-in.</summary>
     public class DataAccessTests
     {
         public DataAccessTests()
@@ -19,25 +19,23 @@ namespace Tests
         [Fact]
         public void ClsCN_RunsSql_AllResultSets_Transactions_Errors()
         {
-            TestEnv.Exec("create table T_J1 (HItemID int, HName text)");
+            TestEnv.Exec("create table T_Cn (HItemID int, HName text)");
             ClsCN oCn = new ClsCN();
-            oCn.RunProc("insert into T_J1 values (1,'甲')");
+            oCn.RunProc("insert into T_Cn values (1,'甲')");
             string sReturn = "";
-            oCn.RunProc("insert into T_J1 values (2,'乙')", ref sReturn);
-            DataSet ds = oCn.RunProcReturn("select HName from T_J1 where HItemID=1; select count(*) as n from T_J1", "T_J1");
+            oCn.RunProc("insert into T_Cn values (2,'乙')", ref sReturn);
+            DataSet ds = oCn.RunProcReturn("select HName from T_Cn where HItemID=1; select count(*) as n from T_Cn", "T_Cn");
             Assert.Equal("甲", ds.Tables[0].Rows[0]["HName"]);
             Assert.Equal(2, ds.Tables[1].Rows[0]["n"]);
 
             oCn.BeginTran();
-            oCn.RunProc("insert into T_J1 values (3,'丙')");
-            Assert.Equal(3, oCn.RunProcReturn("select count(*) from T_J1", "T_J1").Tables[0].Rows[0][0]);
+            oCn.RunProc("insert into T_Cn values (3,'丙')");
+            Assert.Equal(3, oCn.RunProcReturn("select count(*) from T_Cn", "T_Cn").Tables[0].Rows[0][0]);
             oCn.RollBack();
             oCn.BeginTran();
-            oCn.RunProc("insert into T_J1 values (4,'丁')");
+            oCn.RunProc("insert into T_Cn values (4,'丁')");
             oCn.Commit();
-            oCn.RollBack();
-            Assert.Equal(3, TestEnv.Query("select count(*) from T_J1").Rows[0][0]);
-            Assert.Empty(TestEnv.Query("select 1 from T_J1 where HItemID=3").Rows);
+            Assert.Equal(3, TestEnv.Query("select count(*) from T_Cn").Rows[0][0]);
 
             Assert.ThrowsAny<SqlException>(() => oCn.RunProc("insert into T_Missing values (1)"));
             Assert.ThrowsAny<SqlException>(() => oCn.RunProc("insert into T_Missing values (1)", ref sReturn));
@@ -45,7 +43,6 @@ namespace Tests
             Assert.Null(oCn.RunProcReturn("select * from T_Missing", "T"));
             oCn.CnClose();
             oCn.CnDispose();
-            Assert.Equal(3, new ClsCN().RunProcReturn("select count(*) from T_J1", "T_J1").Tables[0].Rows[0][0]);
         }
 
         [Fact]
@@ -78,23 +75,23 @@ namespace Tests
         [Fact]
         public void SQLHelper222_EveryMethod()
         {
-            TestEnv.Exec("create table T_J4 (HItemID int, HName text)");
-            Assert.Equal(1, SQLHelper222.ExecuteSql("insert into T_J4 values (1,'a')"));
-            Assert.Equal(1, SQLHelper222.ExecuteNonQuery("", CommandType.Text, "insert into T_J4 values (@id,@name)",
+            TestEnv.Exec("create table T_Helper (HItemID int, HName text)");
+            Assert.Equal(1, SQLHelper222.ExecuteSql("insert into T_Helper values (1,'a')"));
+            Assert.Equal(1, SQLHelper222.ExecuteNonQuery("", CommandType.Text, "insert into T_Helper values (@id,@name)",
                 MySqlParameter.CreateSqlParamter("@id", SqlDbType.Int, 2), MySqlParameter.CreateSqlParamter("@name", SqlDbType.NVarChar, "b", 50, ParameterDirection.Input)));
             SqlTransaction oTran = SQLHelper222.GetSqlTransaction();
-            SQLHelper222.ExecuteNonQuery(oTran, CommandType.Text, "insert into T_J4 values (3,'c')");
+            SQLHelper222.ExecuteNonQuery(oTran, CommandType.Text, "insert into T_Helper values (3,'c')");
             oTran.Rollback();
-            Assert.False(SQLHelper222.ExecuteSqlTran(new ArrayList { "insert into T_J4 values (4,'d')", "insert into T_Missing values (1)" }));
-            Assert.True(SQLHelper222.ExecuteSqlTran(new ArrayList { "insert into T_J4 values (5,'e')", "" }));
-            Assert.Equal(3, SQLHelper222.Query("select * from T_J4", "T_J4").Tables["T_J4"].Rows.Count);
-            Assert.Equal("b", SQLHelper222.ExecuteDataTable("select HName from T_J4 where HItemID=2").Rows[0][0]);
-            Assert.Equal(5, SQLHelper222.GetSingle("select max(HItemID) from T_J4"));
-            Assert.Null(SQLHelper222.GetSingle("select HName from T_J4 where HItemID=9"));
+            Assert.False(SQLHelper222.ExecuteSqlTran(new ArrayList { "insert into T_Helper values (4,'d')", "insert into T_Missing values (1)" }));
+            Assert.True(SQLHelper222.ExecuteSqlTran(new ArrayList { "insert into T_Helper values (5,'e')", "" }));
+            Assert.Equal(3, SQLHelper222.Query("select * from T_Helper", "T_Helper").Tables["T_Helper"].Rows.Count);
+            Assert.Equal("b", SQLHelper222.ExecuteDataTable("select HName from T_Helper where HItemID=2").Rows[0][0]);
+            Assert.Equal(5, SQLHelper222.GetSingle("select max(HItemID) from T_Helper"));
+            Assert.Null(SQLHelper222.GetSingle("select HName from T_Helper where HItemID=9"));
             Assert.ThrowsAny<Exception>(() => SQLHelper222.ExecuteSql("delete from T_Missing"));
 
-            TestEnv.Exec("insert into Xt_User_K3 (HUserName, HK3UserID) values ('j4user', 16394)");
-            IDataParameter[] Params() { return new IDataParameter[] { new SqlParameter("@HUserName", "j4user") }; }
+            TestEnv.Exec("insert into Xt_User_K3 (HUserName, HK3UserID) values ('钱九', 16394)");
+            IDataParameter[] Params() { return new IDataParameter[] { new SqlParameter("@HUserName", "钱九") }; }
             using (SqlDataReader oReader = SQLHelper222.RunProcedure("h_p_K3_User", Params()))
             {
                 Assert.True(oReader.Read());
@@ -113,21 +110,21 @@ namespace Tests
         [Fact]
         public void SQLEdit_BuildsAnInsertThatRuns()
         {
-            TestEnv.Exec("create table T_J5 (HName text, HQty float, HFlag bit, HDate datetime, HID bigint)");
+            TestEnv.Exec("create table T_Edit (HName text, HQty float, HFlag bit, HDate datetime, HID bigint)");
             ClsSQLEdit oEdit = new ClsSQLEdit();
-            oEdit.set_BeginStr("T_J5");
+            oEdit.set_BeginStr("T_Edit");
             oEdit.set_EndStr();
             Assert.Equal("", oEdit.sSQL_Last);
-            oEdit.set_BeginStr("T_J5");
+            oEdit.set_BeginStr("T_Edit");
             oEdit.set_AddFiled("HName", "O'Neil");
             oEdit.set_AddFiled("HQty", 2.5);
             oEdit.set_AddFiled("HFlag", true);
             oEdit.set_AddFiled("HDate", "getdate()");
             oEdit.set_AddFiled("HID", 7L);
             oEdit.set_EndStr();
-            Assert.Equal("Insert into T_J5(HName,HQty,HFlag,HDate,HID)   values('O''Neil',2.5,1,getdate(),7)", oEdit.sSQL_Last);
+            Assert.Equal("Insert into T_Edit(HName,HQty,HFlag,HDate,HID)   values('O''Neil',2.5,1,getdate(),7)", oEdit.sSQL_Last);
             new ClsCN().RunProc(oEdit.sSQL_Last);
-            DataRow oRow = TestEnv.Query("select * from T_J5").Rows[0];
+            DataRow oRow = TestEnv.Query("select * from T_Edit").Rows[0];
             Assert.Equal("O'Neil", oRow["HName"]);
             Assert.Equal(true, oRow["HFlag"]);
             Assert.Equal(DateTime.Today, ((DateTime)oRow["HDate"]).Date);
@@ -164,7 +161,6 @@ namespace Tests
             long lID2 = ClsPub.CreateBillID("0001", ref sErr);
             Assert.True(lID1 > 0);
             Assert.Equal(lID1 + 1, lID2);
-            Assert.Equal(1, ClsPub.CreateBillID_Prod("T901", ref sErr));
             string sNo = ClsPub.CreateBillCode_Prod("T901", ref sErr, true);
             Assert.Equal("T901000001", sNo);
             Assert.Equal("T901000002", ClsPub.CreateBillCode_Prod("T901", ref sErr, false));

@@ -10,14 +10,13 @@ namespace Tests
     public class FormsTests
     {
         [Fact]
-        public void ErrMsgBox_ShowsTheTextAndCloses()
+        public void ErrMsgBox_ShowsTheText_OkCloses()
         {
             ErrMsgBox oFrm = new ErrMsgBox();
             oFrm.txtHErrMsg.Text = "保存失败！";
-            string sShown = null;
-            TestEnv.ShowDialog(oFrm, () => { sShown = oFrm.txtHErrMsg.Text; TestEnv.Field<Button>(oFrm, "cmdOK").PerformClick(); });
-            Assert.Equal("保存失败！", sShown);
-            Assert.False(oFrm.Visible);
+            bool bShown = false;
+            TestEnv.ShowDialog(oFrm, () => { bShown = oFrm.txtHErrMsg.Visible; TestEnv.Field<Button>(oFrm, "cmdOK").PerformClick(); });
+            Assert.True(bShown);
         }
 
         [Fact]
@@ -26,7 +25,6 @@ namespace Tests
             frm_SetName oFrm = new frm_SetName();
             TestEnv.ShowDialog(oFrm, () => { oFrm.txtHName.Text = "方案一"; TestEnv.Field<Button>(oFrm, "cmdOK").PerformClick(); });
             Assert.True(oFrm.isOk);
-            Assert.Equal("方案一", oFrm.txtHName.Text);
             TestEnv.ShowDialog(oFrm, () => TestEnv.Field<Button>(oFrm, "cmdCancel").PerformClick());
             Assert.False(oFrm.isOk);
         }

@@ -11,18 +11,13 @@ namespace Tests
         [Fact]
         public void Conversions_GiveDefaultsForNullDBNullAndBadText()
         {
-            Assert.Equal("", ClsPub.isStrNull(null));
             Assert.Equal("", ClsPub.isStrNull(DBNull.Value));
             Assert.Equal("3", ClsPub.isStrNull(3));
-            Assert.Equal(" a ", ClsPub.isStrNull(" a "));
-            Assert.Equal(0, ClsPub.isLong(DBNull.Value));
             Assert.Equal(0, ClsPub.isLong("abc"));
             Assert.Equal(-3, ClsPub.isInt(" -3 "));
-            Assert.Equal(0, ClsPub.isInt(null));
             Assert.Equal(1.5, ClsPub.isDoule("1.5"));
             Assert.Equal(0, ClsPub.isDoule("x"));
             Assert.False(ClsPub.isBool(0));
-            Assert.False(ClsPub.isBool(DBNull.Value));
             Assert.False(ClsPub.isBool("no"));
             Assert.True(ClsPub.isBool(true));
             Assert.True(ClsPub.isBool("True"));

@@ -9,9 +9,6 @@ using System.Windows.Forms;
 
 namespace Tests
 {
-    /// <summary>
-    /// Test helpers: fresh folders, driving a modal dialog, closing message boxes.
-    /// </summary>
     /// <summary>App.config of the tests: appSettings ConnectionString points at the database stand-in.</summary>
     class TestConfig : System.Configuration.Internal.IInternalConfigSystem
     {
@@ -28,6 +25,9 @@ namespace Tests
         }
     }
 
+    /// <summary>
+    /// Test helpers: the database stand-in, fresh folders, driving a modal dialog, closing message boxes.
+    /// </summary>
     public static class TestEnv
     {
         private static SqlServer.Server oServer;

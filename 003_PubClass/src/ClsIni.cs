@@ -17,20 +17,20 @@ namespace Pub_Class
         }
 
         /// <summary>
-        /// 找到 sSection 节里 sKey 所在的行号；sSectionLine 返回节标题的行号，没有为 -1
+        /// 找到 sSection 节里 sKey 所在的行号；iSectionLine 返回节标题的行号，没有为 -1
         /// </summary>
-        private static int FindKey(List<string> sLines, string sSection, string sKey, ref int sSectionLine)
+        private static int FindKey(List<string> oLines, string sSection, string sKey, ref int iSectionLine)
         {
             bool bInSection = false;
-            sSectionLine = -1;
-            for (int i = 0; i < sLines.Count; i++)
+            iSectionLine = -1;
+            for (int i = 0; i < oLines.Count; i++)
             {
-                string sLine = sLines[i].Trim();
+                string sLine = oLines[i].Trim();
                 if (sLine.StartsWith("[") && sLine.EndsWith("]"))
                 {
                     bInSection = string.Equals(sLine.Substring(1, sLine.Length - 2).Trim(), sSection, StringComparison.OrdinalIgnoreCase);
                     if (bInSection)
-                        sSectionLine = i;
+                        iSectionLine = i;
                 }
                 else if (bInSection && sLine.IndexOf('=') > 0 && string.Equals(sLine.Substring(0, sLine.IndexOf('=')).Trim(), sKey, StringComparison.OrdinalIgnoreCase))
                 {
@@ -48,12 +48,12 @@ namespace Pub_Class
             string sPath = GetPath(sFilePath);
             if (!File.Exists(sPath))
                 return "没有找到！";
-            List<string> sLines = new List<string>(File.ReadAllLines(sPath, Encoding.UTF8));
+            List<string> oLines = new List<string>(File.ReadAllLines(sPath, Encoding.UTF8));
             int iSection = -1;
-            int iLine = FindKey(sLines, sSection, sKey, ref iSection);
+            int iLine = FindKey(oLines, sSection, sKey, ref iSection);
             if (iLine < 0)
                 return "没有找到！";
-            return sLines[iLine].Substring(sLines[iLine].IndexOf('=') + 1).Trim();
+            return oLines[iLine].Substring(oLines[iLine].IndexOf('=') + 1).Trim();
         }
 
         /// <summary>
@@ -64,19 +64,19 @@ namespace Pub_Class
             try
             {
                 string sPath = GetPath(sFilePath);
-                List<string> sLines = File.Exists(sPath) ? new List<string>(File.ReadAllLines(sPath, Encoding.UTF8)) : new List<string>();
+                List<string> oLines = File.Exists(sPath) ? new List<string>(File.ReadAllLines(sPath, Encoding.UTF8)) : new List<string>();
                 int iSection = -1;
-                int iLine = FindKey(sLines, sSection, sKey, ref iSection);
+                int iLine = FindKey(oLines, sSection, sKey, ref iSection);
                 if (iLine >= 0)
-                    sLines[iLine] = sKey + "=" + sValue;
+                    oLines[iLine] = sKey + "=" + sValue;
                 else if (iSection >= 0)
-                    sLines.Insert(iSection + 1, sKey + "=" + sValue);
+                    oLines.Insert(iSection + 1, sKey + "=" + sValue);
                 else
                 {
-                    sLines.Add("[" + sSection + "]");
-                    sLines.Add(sKey + "=" + sValue);
+                    oLines.Add("[" + sSection + "]");
+                    oLines.Add(sKey + "=" + sValue);
                 }
-                File.WriteAllLines(sPath, sLines.ToArray(), new UTF8Encoding(false));
+                File.WriteAllLines(sPath, oLines.ToArray(), new UTF8Encoding(false));
                 return true;
             }
             catch (Exception)

@@ -731,7 +731,7 @@ namespace Pub_Control
             // 
             // imageList1
             // 
-            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });    // 空白占位图：Mono 读不了 ImageListStreamer 资源
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });    // 空白占位图：源码中没有这些图片
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "文件夹.bmp");
             this.imageList1.Images.SetKeyName(1, "文件夹2.bmp");
