@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Pub_Class;
 using SQLHelper;
+using static DAL.ClsKF_PonderationBillMain_Temp_View;
 
 namespace DAL
 {
@@ -17,21 +18,14 @@ namespace DAL
         public Model.ClsKF_PonderationBillMain_Temp oModel = new Model.ClsKF_PonderationBillMain_Temp();
         private ClsCN oCN = new ClsCN();
 
-        //一组明细（同单据、物料、辅助属性、计划跟踪号、仓库仓位、调出仓库仓位、批号、源单分录）的条件
-        private const string sGroupWhere = " where HInterID=@HInterID and HBillType=@HBillType and HMaterID=@HMaterID and HAuxPropID=@HAuxPropID and HMTONo=@HMTONo" +
-            " and HWhID=@HWhID and HStockPlaceID=@HStockPlaceID and HSCWHID=@HSCWHID and HSCSPID=@HSCSPID and HBatchNo=@HBatchNo" +
-            " and HSourceInterID=@HSourceInterID and HSourceEntryID=@HSourceEntryID";
-
         #region 新增一行
         /// <summary>
         /// 插入 oRow 一行，数量为 dQty。出错抛出异常
         /// </summary>
         private void InsertRow(Model.ClsKF_PonderationBillMain_Temp oRow, double dQty, long lSCWHID, long lSCSPID, long lRelationInterID, string sRelationBillNo)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, oRow.HInterID),
+            SqlParameter[] oParams = BillParams(oRow.HInterID, oRow.HBillType,
                 MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(oRow.HBillNo)),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(oRow.HBillType)),
                 MySqlParameter.CreateSqlParamter("@HMaker", SqlDbType.NVarChar, ClsPub.isStrNull(oRow.HMaker)),
                 MySqlParameter.CreateSqlParamter("@HMaterID", SqlDbType.BigInt, oRow.HMaterID),
                 MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, oRow.HAuxPropID),
@@ -54,7 +48,7 @@ namespace DAL
                 MySqlParameter.CreateSqlParamter("@HSTOCKORGID", SqlDbType.BigInt, oRow.HSTOCKORGID),
                 MySqlParameter.CreateSqlParamter("@HOWNERID", SqlDbType.BigInt, oRow.HOWNERID),
                 MySqlParameter.CreateSqlParamter("@HRelationInterID", SqlDbType.BigInt, lRelationInterID),
-                MySqlParameter.CreateSqlParamter("@HRelationBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sRelationBillNo)) };
+                MySqlParameter.CreateSqlParamter("@HRelationBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sRelationBillNo)));
             oCN.RunProc("insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaker,HMaterID,HAuxPropID,HErpClsID,HQty,HQtyMust,HBarCode,HBatchNo,HMTONo," +
                 "HWhID,HStockPlaceID,HSCWHID,HSCSPID,HSourceInterID,HSourceEntryID,HSourceBillNo,HSourceBillType,HRedBlueFlag,HPieceQty,HSTOCKORGID,HOWNERID,HRelationInterID,HRelationBillNo)" +
                 " values (@HInterID,@HBillNo,@HBillType,@HMaker,@HMaterID,@HAuxPropID,@HErpClsID,@HQty,@HQtyMust,@HBarCode,@HBatchNo,@HMTONo," +
@@ -102,14 +96,12 @@ namespace DAL
         {
             double dQty = oModel.HQty != 0 ? oModel.HQty : sQty;
             string sWhere = " where HInterID=@HInterID and HBillType=@HBillType and HSourceInterID=@HSourceInterID and HSourceEntryID=@HSourceEntryID" +
-                " and HSourceInterID<>0 and coalesce(HBarCode,'')=''";
+                " and HSourceInterID<>0 and isnull(HBarCode,'')=''";
             try
             {
-                List<SqlParameter> oParams = new List<SqlParameter>();
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, oModel.HInterID));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(oModel.HBillType)));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, oModel.HSourceInterID));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, oModel.HSourceEntryID));
+                List<SqlParameter> oParams = new List<SqlParameter>(BillParams(oModel.HInterID, oModel.HBillType,
+                    MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, oModel.HSourceInterID),
+                    MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, oModel.HSourceEntryID)));
                 DataSet ds = oCN.RunProcReturn("select count(*) from KF_PonderationBillMain_Temp" + sWhere, oParams.ToArray(), "KF_PonderationBillMain_Temp");
                 if (ds == null)
                 {
@@ -165,9 +157,7 @@ namespace DAL
                     sErrMsg = "托盘条码下没有子条码！";
                     return false;
                 }
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, oModel.HInterID));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(oModel.HBillNo)));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(oModel.HBillType)));
+                oParams.AddRange(BillParams(oModel.HInterID, oModel.HBillType, MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(oModel.HBillNo))));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HMaker", SqlDbType.NVarChar, ClsPub.isStrNull(oModel.HMaker)));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HWhID", SqlDbType.BigInt, oModel.HWhID));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HStockPlaceID", SqlDbType.BigInt, oModel.HStockPlaceID));
@@ -175,7 +165,7 @@ namespace DAL
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HRedBlueFlag", SqlDbType.Bit, oModel.HRedBlueFlag));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HSTOCKORGID", SqlDbType.BigInt, oModel.HSTOCKORGID));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HOWNERID", SqlDbType.BigInt, oModel.HOWNERID));
-                string sSource = "coalesce(b.HSourceInterID,0),coalesce(b.HSourceEntryID,0),coalesce(b.HSourceBillNo,''),0";
+                string sSource = "isnull(b.HSourceInterID,0),isnull(b.HSourceEntryID,0),isnull(b.HSourceBillNo,''),0";
                 if (bSelect)
                 {
                     sSource = "@HSourceInterID,@HSourceEntryID,@HSourceBillNo,@HQtyMust";
@@ -186,8 +176,8 @@ namespace DAL
                 }
                 oCN.RunProc("insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaker,HMaterID,HAuxPropID,HErpClsID,HQty,HBarCode,HBatchNo,HMTONo," +
                     "HWhID,HStockPlaceID,HSourceBillType,HRedBlueFlag,HPieceQty,HSTOCKORGID,HOWNERID,HSourceInterID,HSourceEntryID,HSourceBillNo,HQtyMust)" +
-                    " select @HInterID,@HBillNo,@HBillType,@HMaker,coalesce(b.HMaterID,0),coalesce(b.HAuxPropID,0),coalesce(b.HErpClsID,0),coalesce(b.HQty,0),b.HBarCode," +
-                    "coalesce(b.HBatchNo,''),coalesce(b.HMTONo,''),@HWhID,@HStockPlaceID,@HSourceBillType,@HRedBlueFlag,1,@HSTOCKORGID,@HOWNERID," + sSource +
+                    " select @HInterID,@HBillNo,@HBillType,@HMaker,isnull(b.HMaterID,0),isnull(b.HAuxPropID,0),isnull(b.HErpClsID,0),isnull(b.HQty,0),b.HBarCode," +
+                    "isnull(b.HBatchNo,''),isnull(b.HMTONo,''),@HWhID,@HStockPlaceID,@HSourceBillType,@HRedBlueFlag,1,@HSTOCKORGID,@HOWNERID," + sSource +
                     " from Gy_BarCodeBill b where b.HPackBarCode=@HBarCode", oParams.ToArray());
                 return true;
             }
@@ -239,9 +229,7 @@ namespace DAL
                     sErrMsg = "源单不存在！" + sSourceBillNo;
                     return false;
                 }
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, sNewInterID));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sNewBillNo)));
-                oParams.Add(MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sNewBillType)));
+                oParams.AddRange(BillParams(sNewInterID, sNewBillType, MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sNewBillNo))));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HMaker", SqlDbType.NVarChar, ClsPub.isStrNull(sMaker)));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HRedBlueFlag", SqlDbType.Bit, sRedBlueflag == "红字"));
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HPPQty", SqlDbType.Float, dPPQty));
@@ -250,9 +238,9 @@ namespace DAL
                 oParams.Add(MySqlParameter.CreateSqlParamter("@HRelationBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sRelationBillNo)));
                 oCN.RunProc("insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaker,HMaterID,HAuxPropID,HErpClsID,HQty,HQtyMust,HBarCode,HBatchNo,HMTONo," +
                     "HWhID,HStockPlaceID,HSourceInterID,HSourceEntryID,HSourceBillNo,HSourceBillType,HRedBlueFlag,HPieceQty,HRelationInterID,HRelationBillNo)" +
-                    " select @HInterID,@HBillNo,@HBillType,@HMaker,coalesce(s.HMaterID,0),coalesce(s.HAuxPropID,0),coalesce(s.HErpClsID,0),0," +
-                    "case when @HPlanMode=1 then coalesce(s.HUnitQty,0)*@HPPQty else coalesce(s.HQty,0) end,'',coalesce(s.HBatchNo,''),coalesce(s.HMTONo,'')," +
-                    "coalesce(s.HWhID,0),coalesce(s.HSPID,0),m.HInterID,s.HEntryID,m.HBillNo,m.HBillType,@HRedBlueFlag,0,@HRelationInterID,@HRelationBillNo" +
+                    " select @HInterID,@HBillNo,@HBillType,@HMaker,isnull(s.HMaterID,0),isnull(s.HAuxPropID,0),isnull(s.HErpClsID,0),0," +
+                    "case when @HPlanMode=1 then isnull(s.HUnitQty,0)*@HPPQty else isnull(s.HQty,0) end,'',isnull(s.HBatchNo,''),isnull(s.HMTONo,'')," +
+                    "isnull(s.HWhID,0),isnull(s.HSPID,0),m.HInterID,s.HEntryID,m.HBillNo,m.HBillType,@HRedBlueFlag,0,@HRelationInterID,@HRelationBillNo" +
                     " from IF_SourceBillMain m join IF_SourceBillSub s on s.HInterID=m.HInterID" +
                     " where m.HBillNo=@HSourceBillNo and m.HBillType=@HSourceBillType" +
                     " and not exists (select 1 from KF_PonderationBillMain_Temp t where t.HInterID=@HInterID and t.HBillType=@HBillType" +
@@ -305,19 +293,17 @@ namespace DAL
                 sErrMsg = "仓库没有选择！";
                 return false;
             }
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
+            SqlParameter[] oParams = BillParams(HInterID, sBillType,
                 MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(HBillNo)),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
                 MySqlParameter.CreateSqlParamter("@HWHID", SqlDbType.BigInt, HWHID),
-                MySqlParameter.CreateSqlParamter("@HSPID", SqlDbType.BigInt, HSPID) };
+                MySqlParameter.CreateSqlParamter("@HSPID", SqlDbType.BigInt, HSPID));
             try
             {
                 oCN.BeginTran();
-                oCN.RunProc("delete from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HQty=0", new SqlParameter[] { oParams[0], oParams[2] });
+                oCN.RunProc("delete from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HQty=0", BillParams(HInterID, sBillType));
                 oCN.RunProc("insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaterID,HAuxPropID,HQty,HQtyMust,HBarCode,HBatchNo,HMTONo,HWhID,HStockPlaceID)" +
-                    " select @HInterID,@HBillNo,@HBillType,coalesce(i.HMaterID,0),coalesce(i.HAuxPropID,0),0,i.HQty,coalesce(i.HBarCode,''),coalesce(i.HBatchNo,''),coalesce(i.HMTONo,'')," +
-                    "i.HWHID,coalesce(i.HSPID,0) from Kf_ICInventory i where i.HWHID=@HWHID and (@HSPID=0 or i.HSPID=@HSPID) and i.HQty<>0", oParams);
+                    " select @HInterID,@HBillNo,@HBillType,isnull(i.HMaterID,0),isnull(i.HAuxPropID,0),0,i.HQty,isnull(i.HBarCode,''),isnull(i.HBatchNo,''),isnull(i.HMTONo,'')," +
+                    "i.HWHID,isnull(i.HSPID,0) from Kf_ICInventory i where i.HWHID=@HWHID and (@HSPID=0 or i.HSPID=@HSPID) and i.HQty<>0", oParams);
                 oCN.Commit();
                 return true;
             }
@@ -337,19 +323,8 @@ namespace DAL
         private bool CopyGroupRow(bool bAll, long HInterID, long HMaterID, long HAuxPropID, string HMTONo, long HWhID, long HSPID, long HSCWhID, long HSCSPID, string HBatchNo,
             long HSourceInterID, long HSourceEntryID, string sBarCode, string sBillType, double sQty, ref string sErrMsg)
         {
-            List<SqlParameter> oParams = new List<SqlParameter>();
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HMaterID", SqlDbType.BigInt, HMaterID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, HAuxPropID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HMTONo", SqlDbType.NVarChar, ClsPub.isStrNull(HMTONo)));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HWhID", SqlDbType.BigInt, HWhID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HStockPlaceID", SqlDbType.BigInt, HSPID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HSCWHID", SqlDbType.BigInt, HSCWhID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HSCSPID", SqlDbType.BigInt, HSCSPID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HBatchNo", SqlDbType.NVarChar, ClsPub.isStrNull(HBatchNo)));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, HSourceInterID));
-            oParams.Add(MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, HSourceEntryID));
+            List<SqlParameter> oParams = new List<SqlParameter>(GroupParams(HInterID, sBillType, HMaterID, HAuxPropID, HMTONo, HWhID, HSPID, HSCWhID, HSCSPID, HBatchNo,
+                HSourceInterID, HSourceEntryID));
             DataSet ds = oCN.RunProcReturn("select * from KF_PonderationBillMain_Temp" + sGroupWhere, oParams.ToArray(), "KF_PonderationBillMain_Temp");
             if (ds == null)
             {
@@ -431,9 +406,7 @@ namespace DAL
         /// </summary>
         public bool UpDateByRelationInterID(long HInterID, string sBillType)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)) };
+            SqlParameter[] oParams = BillParams(HInterID, sBillType);
             try
             {
                 oCN.RunProc("update KF_PonderationBillMain_Temp set HSourceInterID=(select max(m.HInterID) from IF_SourceBillMain m" +
@@ -465,10 +438,7 @@ namespace DAL
         /// </summary>
         public bool DeleteByBarCode(long HInterID, string sBarCode, string sBillType)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
-                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)) };
+            SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
             return Delete("delete from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
                 " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))", oParams);
         }
@@ -478,14 +448,12 @@ namespace DAL
         /// </summary>
         public bool DeleteByInterIDAndSource(long HInterID, long HMaterID, long HAuxPropID, string HMTONo, long HSourceInterID, long HSourceEntryID, string sBillType)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
+            SqlParameter[] oParams = BillParams(HInterID, sBillType,
                 MySqlParameter.CreateSqlParamter("@HMaterID", SqlDbType.BigInt, HMaterID),
                 MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, HAuxPropID),
                 MySqlParameter.CreateSqlParamter("@HMTONo", SqlDbType.NVarChar, ClsPub.isStrNull(HMTONo)),
                 MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, HSourceInterID),
-                MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, HSourceEntryID) };
+                MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, HSourceEntryID));
             return Delete("delete from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HMaterID=@HMaterID and HAuxPropID=@HAuxPropID" +
                 " and HMTONo=@HMTONo and HSourceInterID=@HSourceInterID and HSourceEntryID=@HSourceEntryID", oParams);
         }
@@ -511,10 +479,7 @@ namespace DAL
         /// </summary>
         public bool IsBarCode_Pack(string sBarCode, long HInterID, string sBillType)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
-                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)) };
+            SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
             DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
                 " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))", oParams, "KF_PonderationBillMain_Temp");
             return ds != null && ds.Tables[0].Rows.Count == 0;
@@ -525,10 +490,7 @@ namespace DAL
         /// </summary>
         public bool IsBarCode(string sBarCode, long HInterID, long HErpClsID, string sBillType)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
-                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)) };
+            SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
             DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HBarCode=@HBarCode", oParams, "KF_PonderationBillMain_Temp");
             return ds != null && ds.Tables[0].Rows.Count == 0;
         }
@@ -543,8 +505,8 @@ namespace DAL
                 MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)),
                 MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
                 MySqlParameter.CreateSqlParamter("@HRedBlueFlag", SqlDbType.Bit, bRedBlueFlag) };
-            DataSet ds = oCN.RunProcReturn("select (select coalesce(sum(HQty),0) from Gy_BarCodeBill where HBarCode=@HBarCode) as HBarQty," +
-                "(select coalesce(sum(HQty),0) from KF_PonderationBillMain_Temp where HBarCode=@HBarCode and HBillType=@HBillType and HRedBlueFlag=@HRedBlueFlag) as HUsedQty", oParams, "KF_PonderationBillMain_Temp");
+            DataSet ds = oCN.RunProcReturn("select (select isnull(sum(HQty),0) from Gy_BarCodeBill where HBarCode=@HBarCode) as HBarQty," +
+                "(select isnull(sum(HQty),0) from KF_PonderationBillMain_Temp where HBarCode=@HBarCode and HBillType=@HBillType and HRedBlueFlag=@HRedBlueFlag) as HUsedQty", oParams, "KF_PonderationBillMain_Temp");
             if (ds == null || ds.Tables[0].Rows.Count == 0)
             {
                 sErrMsg = "判断条码是否重复失败！" + ClsPub.sExeReturnInfo;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Pub_Class;
@@ -14,12 +15,43 @@ namespace DAL
     {
         private ClsCN oCN = new ClsCN();
 
-        private SqlParameter[] BillParams(long HInterID, string sBillType)
+        #region 参数（ClsKF_PonderationBillMain_Temp_Ctl 也用）
+        //一组明细（同单据、物料、辅助属性、计划跟踪号、仓库仓位、调出仓库仓位、批号、源单分录）的条件，参数取 GroupParams
+        internal const string sGroupWhere = " where HInterID=@HInterID and HBillType=@HBillType and HMaterID=@HMaterID and HAuxPropID=@HAuxPropID and HMTONo=@HMTONo" +
+            " and HWhID=@HWhID and HStockPlaceID=@HStockPlaceID and HSCWHID=@HSCWHID and HSCSPID=@HSCSPID and HBatchNo=@HBatchNo" +
+            " and HSourceInterID=@HSourceInterID and HSourceEntryID=@HSourceEntryID";
+
+        /// <summary>
+        /// 单据的 @HInterID、@HBillType 两个参数，后接 oMore
+        /// </summary>
+        internal static SqlParameter[] BillParams(long HInterID, string sBillType, params SqlParameter[] oMore)
         {
-            return new SqlParameter[] {
+            List<SqlParameter> oParams = new List<SqlParameter> {
                 MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
                 MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)) };
+            oParams.AddRange(oMore);
+            return oParams.ToArray();
         }
+
+        /// <summary>
+        /// sGroupWhere 的 12 个参数
+        /// </summary>
+        internal static SqlParameter[] GroupParams(long HInterID, string sBillType, long HMaterID, long HAuxPropID, string HMTONo, long HWhID, long HSPID, long HSCWhID, long HSCSPID,
+            string HBatchNo, long HSourceInterID, long HSourceEntryID)
+        {
+            return BillParams(HInterID, sBillType,
+                MySqlParameter.CreateSqlParamter("@HMaterID", SqlDbType.BigInt, HMaterID),
+                MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, HAuxPropID),
+                MySqlParameter.CreateSqlParamter("@HMTONo", SqlDbType.NVarChar, ClsPub.isStrNull(HMTONo)),
+                MySqlParameter.CreateSqlParamter("@HWhID", SqlDbType.BigInt, HWhID),
+                MySqlParameter.CreateSqlParamter("@HStockPlaceID", SqlDbType.BigInt, HSPID),
+                MySqlParameter.CreateSqlParamter("@HSCWHID", SqlDbType.BigInt, HSCWhID),
+                MySqlParameter.CreateSqlParamter("@HSCSPID", SqlDbType.BigInt, HSCSPID),
+                MySqlParameter.CreateSqlParamter("@HBatchNo", SqlDbType.NVarChar, ClsPub.isStrNull(HBatchNo)),
+                MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, HSourceInterID),
+                MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, HSourceEntryID));
+        }
+        #endregion
 
         #region 临时表
         /// <summary>
@@ -90,22 +122,8 @@ namespace DAL
         public DataSet GetBarCodeByID_View(long HInterID, string sBillType, long HMaterID, long HAuxPropID, string HMTONo, long HWhID, long HSPID, long HSCWhID, long HSCSPID,
             string HBatchNo, long HSourceInterID, long HSourceEntryID, string sWhere)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
-                MySqlParameter.CreateSqlParamter("@HMaterID", SqlDbType.BigInt, HMaterID),
-                MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, HAuxPropID),
-                MySqlParameter.CreateSqlParamter("@HMTONo", SqlDbType.NVarChar, ClsPub.isStrNull(HMTONo)),
-                MySqlParameter.CreateSqlParamter("@HWhID", SqlDbType.BigInt, HWhID),
-                MySqlParameter.CreateSqlParamter("@HStockPlaceID", SqlDbType.BigInt, HSPID),
-                MySqlParameter.CreateSqlParamter("@HSCWHID", SqlDbType.BigInt, HSCWhID),
-                MySqlParameter.CreateSqlParamter("@HSCSPID", SqlDbType.BigInt, HSCSPID),
-                MySqlParameter.CreateSqlParamter("@HBatchNo", SqlDbType.NVarChar, ClsPub.isStrNull(HBatchNo)),
-                MySqlParameter.CreateSqlParamter("@HSourceInterID", SqlDbType.BigInt, HSourceInterID),
-                MySqlParameter.CreateSqlParamter("@HSourceEntryID", SqlDbType.BigInt, HSourceEntryID) };
-            return oCN.RunProcReturn("select * from h_v_KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HMaterID=@HMaterID" +
-                " and HAuxPropID=@HAuxPropID and HMTONo=@HMTONo and HWhID=@HWhID and HStockPlaceID=@HStockPlaceID and HSCWHID=@HSCWHID and HSCSPID=@HSCSPID" +
-                " and HBatchNo=@HBatchNo and HSourceInterID=@HSourceInterID and HSourceEntryID=@HSourceEntryID and HBarCode<>'' " + sWhere, oParams, "h_v_KF_PonderationBillMain_Temp");
+            return oCN.RunProcReturn("select * from h_v_KF_PonderationBillMain_Temp" + sGroupWhere + " and HBarCode<>'' " + sWhere,
+                GroupParams(HInterID, sBillType, HMaterID, HAuxPropID, HMTONo, HWhID, HSPID, HSCWhID, HSCSPID, HBatchNo, HSourceInterID, HSourceEntryID), "h_v_KF_PonderationBillMain_Temp");
         }
 
         /// <summary>
@@ -113,12 +131,10 @@ namespace DAL
         /// </summary>
         public bool CheckQtyByBarCodeBill(long HInterID, string sBillType, string sBatchNo, string sBarCode, ref double sRelQty)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
+            SqlParameter[] oParams = BillParams(HInterID, sBillType,
                 MySqlParameter.CreateSqlParamter("@HBatchNo", SqlDbType.NVarChar, ClsPub.isStrNull(sBatchNo)),
-                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)) };
-            DataSet ds = oCN.RunProcReturn("select count(*) as HCount,coalesce(sum(HQty),0) as HQty from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
+                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
+            DataSet ds = oCN.RunProcReturn("select count(*) as HCount,isnull(sum(HQty),0) as HQty from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
                 " and HBarCode=@HBarCode and (@HBatchNo='' or HBatchNo=@HBatchNo)", oParams, "KF_PonderationBillMain_Temp");
             if (ds == null || ds.Tables[0].Rows.Count == 0)
                 return false;
@@ -183,7 +199,7 @@ namespace DAL
         public DataSet GetMaterByBarCodeSP_View(string sWhere)
         {
             return oCN.RunProcReturn("select * from (select b.HBarCode,b.HBarCodeType,b.HMaterID,b.HAuxPropID,b.HQty,b.HBatchNo,b.HMTONo,i.HWHID,i.HWhNumber,i.HWhName,i.HSPID,i.HSPNumber,i.HSPName," +
-                "coalesce(i.HQty,0) as HStockQty from Gy_BarCodeBill b left join h_v_Kf_ICInventory i on i.HBarCode=b.HBarCode) t where 1=1 " + sWhere, "Gy_BarCodeBill");
+                "isnull(i.HQty,0) as HStockQty from Gy_BarCodeBill b left join h_v_Kf_ICInventory i on i.HBarCode=b.HBarCode) t where 1=1 " + sWhere, "Gy_BarCodeBill");
         }
 
         /// <summary>
@@ -199,7 +215,7 @@ namespace DAL
                 MySqlParameter.CreateSqlParamter("@HAuxPropID", SqlDbType.BigInt, HAuxPropID),
                 MySqlParameter.CreateSqlParamter("@HBatchNo", SqlDbType.NVarChar, ClsPub.isStrNull(sBatchNo)),
                 MySqlParameter.CreateSqlParamter("@HMTONo", SqlDbType.NVarChar, ClsPub.isStrNull(HMTONo)) };
-            DataSet ds = oCN.RunProcReturn("select coalesce(sum(HQty),0) as HQty from Kf_ICInventory where HMaterID in (select HMaterID from Gy_BarCodeBill where HBarCode=@HBarCode)" +
+            DataSet ds = oCN.RunProcReturn("select isnull(sum(HQty),0) as HQty from Kf_ICInventory where HMaterID in (select HMaterID from Gy_BarCodeBill where HBarCode=@HBarCode)" +
                 " and HWHID=@HWHID and HSPID=@HSPID and HAuxPropID=@HAuxPropID and HBatchNo=@HBatchNo and HMTONo=@HMTONo", oParams, "Kf_ICInventory");
             if (ds == null || ds.Tables[0].Rows.Count == 0)
             {
@@ -223,11 +239,8 @@ namespace DAL
         /// </summary>
         public bool CheckQtyByBarCode(long HInterID, string sBillType, string sBarCode, ref long HWHID, ref long HSPID, double sQty, ref double sRelQty)
         {
-            SqlParameter[] oParams = {
-                MySqlParameter.CreateSqlParamter("@HInterID", SqlDbType.BigInt, HInterID),
-                MySqlParameter.CreateSqlParamter("@HBillType", SqlDbType.NVarChar, ClsPub.isStrNull(sBillType)),
-                MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)) };
-            DataSet ds = oCN.RunProcReturn("select HWHID,HSPID,HQty,(select coalesce(sum(t.HQty),0) from KF_PonderationBillMain_Temp t" +
+            SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
+            DataSet ds = oCN.RunProcReturn("select HWHID,HSPID,HQty,(select isnull(sum(t.HQty),0) from KF_PonderationBillMain_Temp t" +
                 " where t.HInterID=@HInterID and t.HBillType=@HBillType and t.HBarCode=@HBarCode) as HUsedQty" +
                 " from Kf_ICInventory where HBarCode=@HBarCode and HQty>0 order by HQty desc", oParams, "Kf_ICInventory");
             if (ds == null || ds.Tables[0].Rows.Count == 0)
