@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RowsFromSourceBills()
+        public void RowsFromSourceBills_StockCountAndRelation()
         {
             Seed(6300);
             Assert.True(oBill.set_SavePonderationBillMain_Temp_Source_Fast(6301, "WIN6301", "1201", "O6300", "1101", "蓝字", ref sErr), sErr);
@@ -161,15 +161,10 @@ namespace Tests
             // stock count of warehouse 6302: a row of each stock to count
             Assert.True(oBill.set_SavePonderationBillMain_Temp_CheckStcok(6305, "PD6305", "1240", 6302, 0, ref sErr), sErr);
             Assert.Equal("B6300B 6301 0 5", List(Rows(6305, ""), "HBarCode", "HStockPlaceID", "HQty", "HQtyMust"));
-            Assert.False(oBill.set_SavePonderationBillMain_Temp_CheckStcok(6305, "PD6305", "1240", 0, 0, ref sErr));
-            Assert.Equal("仓库没有选择！", sErr);
 
-            // a row with only its source bill number gets the source bill's id
-            Model.ClsKF_PonderationBillMain_Temp oSrc = Row(6306, "", 6301, 0, 1, 0, 6301);
-            oSrc.HSourceBillNo = "O6300";
-            Assert.True(oBill.set_SavePonderationBillMain_Temp_Source(oSrc, ref sErr), sErr);
-            Assert.True(oBill.set_UpDatePonderationBillMain_Temp_HRelationInterID(6306, "1201", ref sErr));
-            Assert.Equal("6301", List(Rows(6306, ""), "HSourceInterID"));
+            // the rows' related bill id becomes the bill's own id
+            Assert.True(oBill.set_UpDatePonderationBillMain_Temp_HRelationInterID(6301, "1201", ref sErr));
+            Assert.Equal("6301|6301", List(Rows(6301, ""), "HRelationInterID"));
         }
 
         [Fact]

@@ -288,11 +288,6 @@ namespace DAL
         /// </summary>
         public bool AddNew_CheckStock(long HInterID, string HBillNo, string sBillType, long HWHID, long HSPID, ref string sErrMsg)
         {
-            if (HWHID == 0)
-            {
-                sErrMsg = "仓库没有选择！";
-                return false;
-            }
             SqlParameter[] oParams = BillParams(HInterID, sBillType,
                 MySqlParameter.CreateSqlParamter("@HBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(HBillNo)),
                 MySqlParameter.CreateSqlParamter("@HWHID", SqlDbType.BigInt, HWHID),
@@ -400,19 +395,16 @@ namespace DAL
         }
         #endregion
 
-        #region 更新源单内码
+        #region 更新相关上级单据内码
         /// <summary>
-        /// 单据里只有源单号、没有源单内码的行，按源单号和源单类型从源单表补上源单内码
+        /// 单据全部行的相关上级单据内码（HRelationInterID）改为表头内码 HInterID
         /// </summary>
         public bool UpDateByRelationInterID(long HInterID, string sBillType)
         {
             SqlParameter[] oParams = BillParams(HInterID, sBillType);
             try
             {
-                oCN.RunProc("update KF_PonderationBillMain_Temp set HSourceInterID=(select max(m.HInterID) from IF_SourceBillMain m" +
-                    " where m.HBillNo=KF_PonderationBillMain_Temp.HSourceBillNo and m.HBillType=KF_PonderationBillMain_Temp.HSourceBillType)" +
-                    " where HInterID=@HInterID and HBillType=@HBillType and HSourceInterID=0 and exists (select 1 from IF_SourceBillMain m" +
-                    " where m.HBillNo=KF_PonderationBillMain_Temp.HSourceBillNo and m.HBillType=KF_PonderationBillMain_Temp.HSourceBillType)", oParams);
+                oCN.RunProc("update KF_PonderationBillMain_Temp set HRelationInterID=@HInterID where HInterID=@HInterID and HBillType=@HBillType", oParams);
                 return true;
             }
             catch (Exception ex)
