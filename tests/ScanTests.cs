@@ -41,7 +41,7 @@ namespace Tests
                 Assert.Equal("B6100A 6101 1 5 10| 6101 2 0 5", List(Rows(6101, ""), "HBarCode", "HSourceInterID", "HSourceEntryID", "HQty", "HQtyMust"));
                 Assert.False(Scan("B6100A", 6101, "1201", 6101, true));
                 Assert.Contains("存在相同条码，请勿重复扫描！", sErr);
-                Assert.True(Scan("P6100", 6101, "1201", 6101, true), sErr);
+                Assert.True(Scan("P6100", 6101, "1201", 6101, true), sErr);   // a pallet: its children's material is on the bill
                 Assert.Equal(2, Rows(6101, "and HBarCode in ('B6100C','B6100D') and HSourceEntryID=1").Rows.Count);
                 Assert.False(Scan("X6100", 6101, "1201", 6101, true));
                 Assert.Equal("无效条码", sErr);
@@ -256,7 +256,7 @@ namespace Tests
         /// Warehouses k+1 (no stock places) and k+2 (stock place k+1); supplier and department k+1; purchase order Ok (k+1:
         /// material k+1 ×10, material k+2 ×5), production order MOk (k+2: material k+3, warehouse k+2), sales order SOk
         /// (k+3: material k+1 ×3), production BOM issue PPk (k+4: material k+1, 2 a set); unique barcodes BkA (material k+1)
-        /// and BkB (k+2) of Ok, pallet Pk holding BkC and BkD (k+1), batch barcode Lk (k+1), MkA/MkB of MOk; stock of BkA and BkB.
+        /// and BkB (k+2) of Ok, pallet Pk (no material of its own) holding BkC and BkD (k+1), batch barcode Lk (k+1), MkA/MkB of MOk; stock of BkA and BkB.
         /// </summary>
         private static void Seed(int k)
         {
@@ -270,7 +270,7 @@ insert into IF_SourceBillSub (HInterID,HEntryID,HMaterID,HQty,HUnitQty,HWhID) va
   ({k}+2,1,{k}+3,1,0,{k}+2),({k}+3,1,{k}+1,3,0,{k}+1),({k}+4,1,{k}+1,10,2,{k}+1);
 insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID,HQty,HSourceInterID,HSourceEntryID,HSourceBillNo,HSourceBillType,HPackBarCode) values
   ('B{k}A','唯一条码',{k}+1,5,{k}+1,1,'O{k}','1101',''),('B{k}B','唯一条码',{k}+2,5,{k}+1,2,'O{k}','1101',''),
-  ('P{k}','托盘条码',{k}+1,4,{k}+1,1,'O{k}','1101',''),('B{k}C','唯一条码',{k}+1,2,{k}+1,1,'O{k}','1101','P{k}'),
+  ('P{k}','托盘条码',0,4,{k}+1,1,'O{k}','1101',''),('B{k}C','唯一条码',{k}+1,2,{k}+1,1,'O{k}','1101','P{k}'),
   ('B{k}D','唯一条码',{k}+1,2,{k}+1,1,'O{k}','1101','P{k}'),('L{k}','批次条码',{k}+1,100,0,0,'','',''),
   ('M{k}A','唯一条码',{k}+3,1,{k}+2,1,'MO{k}','3710',''),('M{k}B','唯一条码',{k}+3,1,{k}+2,1,'MO{k}','3710','');
 insert into Kf_ICInventory (HBarCode,HMaterID,HWHID,HSPID,HQty) values ('B{k}A',{k}+1,{k}+1,0,5),('B{k}B',{k}+2,{k}+2,{k}+1,5);");

@@ -1,9 +1,12 @@
 -- params: @HBillID, @HBarCode
 -- The source entry of the bill that a scanned barcode belongs to: HBack 0 = the bill's source row with the barcode's
--- material (one without a barcode first); 1 = the bill has none, then the barcode's own source entry.
+-- material (a pallet: its child barcodes' material; one without a barcode first); 1 = the bill has none, then the
+-- barcode's own source entry.
 with b as (select * from Gy_BarCodeBill where HBarCode = @HBarCode limit 1),
-t as (select t.HSourceBillNo, t.HSourceInterID, t.HSourceEntryID, t.HQtyMust from KF_PonderationBillMain_Temp t join b on t.HMaterID = b.HMaterID
-      where t.HInterID = @HBillID and t.HSourceInterID <> 0 order by case when t.HBarCode = '' then 0 else 1 end, t.HSourceEntryID limit 1)
+t as (select t.HSourceBillNo, t.HSourceInterID, t.HSourceEntryID, t.HQtyMust from KF_PonderationBillMain_Temp t
+      where t.HInterID = @HBillID and t.HSourceInterID <> 0
+        and t.HMaterID in (select HMaterID from b union select HMaterID from Gy_BarCodeBill where HPackBarCode = @HBarCode)
+      order by case when t.HBarCode = '' then 0 else 1 end, t.HSourceEntryID limit 1)
 select 0 as HBack, HSourceBillNo, HSourceInterID, HSourceEntryID, HQtyMust from t
 union all
 select 1, coalesce(b.HSourceBillNo, ''), coalesce(b.HSourceInterID, 0), coalesce(b.HSourceEntryID, 0), coalesce(s.HQty, 0)
