@@ -158,9 +158,11 @@ namespace Tests
                 Param("Kf_MateOutBill_AutoBarCode", sAuto);
             }
 
-            // stock count of warehouse 6302: a row of each stock to count
-            Assert.True(oBill.set_SavePonderationBillMain_Temp_CheckStcok(6305, "PD6305", "1240", 6302, 0, ref sErr), sErr);
-            Assert.Equal("B6300B 6301 0 5", List(Rows(6305, ""), "HBarCode", "HStockPlaceID", "HQty", "HQtyMust"));
+            // stock count of warehouse 6301: a row of each stock to count, then the barcode counted: no difference
+            Assert.True(oBill.set_SavePonderationBillMain_Temp_CheckStcok(6305, "PD6305", "1240", 6301, 0, ref sErr), sErr);
+            Assert.Equal("B6300A 0 5", List(Rows(6305, ""), "HBarCode", "HQty", "HQtyMust"));
+            Assert.True(Scan("B6300A", 6305, "1240", 6301, false), sErr);
+            Assert.Equal("B6300A 5 5 0", List(oBill.GetKf_PonderationBillMain_Temp_CheckStcok(6305, "1240", "", ref sErr), "HBarCode", "HQty", "HQtyMust", "HDiffQty"));
 
             // the rows' related bill id becomes the bill's own id
             Assert.True(oBill.set_UpDatePonderationBillMain_Temp_HRelationInterID(6301, "1201", ref sErr));

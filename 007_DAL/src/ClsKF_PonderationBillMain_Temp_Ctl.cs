@@ -18,6 +18,10 @@ namespace DAL
         public Model.ClsKF_PonderationBillMain_Temp oModel = new Model.ClsKF_PonderationBillMain_Temp();
         private ClsCN oCN = new ClsCN();
 
+        //单据里条码 @HBarCode 扫进的行（托盘条码连同它的子条码）；数量为 0 的行（还没盘到的盘点账存行）不算扫过
+        private const string sScanWhere = " where HInterID=@HInterID and HBillType=@HBillType and HQty<>0" +
+            " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))";
+
         #region 新增一行
         /// <summary>
         /// 插入 oRow 一行，数量为 dQty。出错抛出异常
@@ -467,23 +471,22 @@ namespace DAL
 
         #region 重复条码判断
         /// <summary>
-        /// 单据里还没有这个托盘条码，也没有它的子条码时返回 true
+        /// 单据里还没有扫这个托盘条码，也没有扫它的子条码时返回 true
         /// </summary>
         public bool IsBarCode_Pack(string sBarCode, long HInterID, string sBillType)
         {
             SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
-            DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
-                " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))", oParams, "KF_PonderationBillMain_Temp");
+            DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp" + sScanWhere, oParams, "KF_PonderationBillMain_Temp");
             return ds != null && ds.Tables[0].Rows.Count == 0;
         }
 
         /// <summary>
-        /// 单据里还没有这个条码时返回 true（HErpClsID 是条码物料的属性，一个条码只有一个物料，不参与判断）
+        /// 单据里还没有扫这个条码时返回 true（数量为 0 的盘点账存行不算；HErpClsID 是条码物料的属性，一个条码只有一个物料，不参与判断）
         /// </summary>
         public bool IsBarCode(string sBarCode, long HInterID, long HErpClsID, string sBillType)
         {
             SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
-            DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HBarCode=@HBarCode", oParams, "KF_PonderationBillMain_Temp");
+            DataSet ds = oCN.RunProcReturn("select 1 from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType and HBarCode=@HBarCode and HQty<>0", oParams, "KF_PonderationBillMain_Temp");
             return ds != null && ds.Tables[0].Rows.Count == 0;
         }
 
