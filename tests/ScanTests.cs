@@ -173,15 +173,18 @@ namespace Tests
         public void DeleteRows_ByBarcodeSourceAndBill()
         {
             Seed(6400);
-            Assert.True(oBill.set_SavePonderationBillMain_Temp_Source_Fast(6401, "WIN6401", "1201", "O6400", "1101", "蓝字", ref sErr), sErr);
             Assert.True(oBill.set_SavePonderationBillMain_Temp_Source_Fast(6401, "WIN6401", "1201", "MO6400", "3710", "蓝字", ref sErr), sErr);
-            Assert.True(oBill.set_SavePonderationBillMain_Temp(Row(6401, "P6400", 6401, 0, 0, 4, 6401), ref sErr), sErr);
-            Assert.True(oBill.set_SavePonderationBillMain_Temp(Row(6401, "B6400B", 6402, 6401, 2, 5, 6401), ref sErr), sErr);
-            Assert.Equal(6, Rows(6401, "").Rows.Count);
+            Assert.True(Scan("B6400A", 6401, "1201", 6401, false), sErr);
+            Assert.True(Scan("B6400B", 6401, "1201", 6401, true), sErr);
+            Assert.True(Scan("P6400", 6401, "1201", 6401, true), sErr);
             Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "P6400", "1202", ref sErr));   // another bill type: nothing
-            Assert.Equal(6, Rows(6401, "").Rows.Count);
+            Assert.Equal(5, Rows(6401, "").Rows.Count);
             Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "P6400", "1201", ref sErr), sErr);
-            Assert.Equal("||B6400B", List(Rows(6401, "and HSourceInterID=6401"), "HBarCode"));
+            // the last barcode of entry 2: its source row stays, not scanned, and takes the barcode again
+            Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "B6400B", "1201", ref sErr), sErr);
+            Assert.Equal("B6400A 1 5| 2 0", List(Rows(6401, "and HSourceInterID=6401"), "HBarCode", "HSourceEntryID", "HQty"));
+            Assert.True(Scan("B6400B", 6401, "1201", 6401, true), sErr);
+            Assert.Equal("B6400A 1|B6400B 2", List(Rows(6401, "and HSourceInterID=6401"), "HBarCode", "HSourceEntryID"));
             Assert.True(oBill.set_DelPonderationBillMain_Temp_InterIDAndSource(6401, 6402, 0, "", 6401, 2, "1201", ref sErr), sErr);
             Assert.Equal("6401 1|6402 1", List(Rows(6401, ""), "HSourceInterID", "HSourceEntryID"));
             Assert.True(oBill.set_DelPonderationBillMain_Temp_SourceInterID(6401, 6402, "1201", ref sErr), sErr);

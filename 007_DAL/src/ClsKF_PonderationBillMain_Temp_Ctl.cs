@@ -430,13 +430,16 @@ namespace DAL
         }
 
         /// <summary>
-        /// 删除单据里条码 sBarCode 的行（托盘条码连同它的子条码）
+        /// 删除单据里条码 sBarCode 扫进的行（托盘条码连同它的子条码）。条码扫在源单分录行上（有应收/应发数量）、
+        /// 又是这条分录最后一行时，这一行还原为没扫条码的源单分录行
         /// </summary>
         public bool DeleteByBarCode(long HInterID, string sBarCode, string sBillType)
         {
             SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
-            return Delete("delete from KF_PonderationBillMain_Temp where HInterID=@HInterID and HBillType=@HBillType" +
-                " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))", oParams);
+            return Delete("update KF_PonderationBillMain_Temp set HBarCode='',HQty=0" + sScanWhere + " and HSourceInterID<>0 and HQtyMust<>0" +
+                " and not exists (select 1 from KF_PonderationBillMain_Temp t where t.HInterID=@HInterID and t.HBillType=@HBillType" +
+                " and t.HSourceInterID=KF_PonderationBillMain_Temp.HSourceInterID and t.HSourceEntryID=KF_PonderationBillMain_Temp.HSourceEntryID" +
+                " and t.HBarCode<>KF_PonderationBillMain_Temp.HBarCode);delete from KF_PonderationBillMain_Temp" + sScanWhere, oParams);
         }
 
         /// <summary>
