@@ -1,38 +1,50 @@
--- Stand-in database (SQLite): the bill saves to the ERP (001_BLL ClsKf_…Bill set_Save…).
+-- Stand-in database (SQLite): the bill saves to the ERP (001_BLL ClsKf_…Bill set_Save…), made from the bill's scanned
+-- rows (KF_PonderationBillMain_Temp, HBillType = the WMS bill type): 1210 委外入库单 (as the scanning code names it);
+-- the stand-in's own codes 1212 委外退库单, 1213 委外退料单, 1214 外购退料单.
 
--- the K3 WISE ERP's stock bills, as the h_p_Kf_…_K3 procedures write them (HBillType: which kind of bill)
+-- a bill's scanned rows summed per material / warehouse / stock place / source entry (those with a quantity)
+create view h_v_KF_PonderationBill_Sum as
+  select HInterID, HBillType, max(HBillNo) as HBillNo, HMaterID, HWhID, HStockPlaceID, HSourceInterID, HSourceEntryID,
+         max(HSourceBillNo) as HSourceBillNo, max(HSourceBillType) as HSourceBillType, sum(HQty) as HQty
+  from KF_PonderationBillMain_Temp
+  group by HInterID, HBillType, HMaterID, HWhID, HStockPlaceID, HSourceInterID, HSourceEntryID having sum(HQty) <> 0;
+
+-- the K3 WISE ERP's stock bills and their entries, as the h_p_Kf_…_K3 procedures write them (HBillType: which kind of bill)
 create table K3_ICStockBill (HInterID bigint, HBillNo text collate nocase, HSourceType text collate nocase, HBillType text collate nocase);
+create table K3_ICStockBillEntry (HInterID bigint, HBillType text collate nocase, HEntryID int, HMaterID bigint, HQty float,
+  HWhID bigint, HSPID bigint, HSourceInterID bigint, HSourceEntryID bigint, HSourceBillNo text collate nocase, HSourceBillType text collate nocase);
 
--- the bills for the cloud ERP that the h_p_Kf_Get…_CLD procedures return: one head row and the entry rows of a HInterID,
--- named as the BLL reads them. The second group of each table is put into the JSON unquoted, so it holds JSON literals.
-create table CLD_BillHead (HInterID bigint,
-  FID text default '', FBillTypeID text default '', HBillTypeID text default '', FBillNo text default '', FDate text default '',
-  FMRTYPE text default '', FMRMODE text default '', FMRDeptId text default '', FStockDeptId text default '', FDESCRIPTION text default '',
-  FACCEPTORID text default '', FStockerGroupId text default '', FStockerId text default '', FMRREASON text default '',
-  FAcceptAddress text default '', FPurchaseDeptId text default '', FPurchaserGroupId text default '', FPurchaserId text default '',
-  FSupplierId text default '', FSupplyId text default '', FSupplyAddress text default '', FSettleId text default '', FChargeId text default '',
-  FScanPoint text default '', FConfirmerId text default '', FConfirmDate text default '', FScanBox text default '',
-  FCDateOffsetUnit text default '', FProviderContactID text default '', FSettleOrgId text default '', FSettleTypeId text default '',
-  FPayConditionId text default '', FSettleCurrId text default '', FPriceTimePoint text default '', FPriceListId text default '',
-  FDiscountListId text default '', FLocalCurrId text default '', FExchangeTypeId text default '',
-  FCDateOffsetValue text default 'null', "FPURMRBFIN FSettleOrgId" text default 'null', " FPURMRBFIN" text default 'null',
-  FAcceptorContactID text default 'null', FIsIncludedTax text default 'null', FExchangeRate text default 'null', FISPRICEEXCLUDETAX text default 'null');
-create table CLD_BillEntry (HInterID bigint,
-  FRowType text default '', FWWInType text default '', FMaterialId text default '', FMaterialDesc text default '', FUnitID text default '',
-  FParentMatId text default '', FPriceUnitID text default '', FTaxCombination text default '', FLot text default '', FStockId text default '',
-  FSRCBILLTYPEID text default '', FRECEIVESTOCKSTATUS text default '', FSRCBILLNO text default '', FORDERNO text default '',
-  FPOORDERNO text default '', FStockStatusId text default '', FExtAuxUnitId text default '', FSetPriceUnitID text default '',
-  FRemainInStockUnitId text default '', FBOMId text default '', FInStockEntry_Link_FRuleId text default '',
-  FEntryID text default 'null', FRealQty text default 'null', FPrice text default 'null', FDisPriceQty text default 'null',
-  fpoorderentryid text default 'null', FMtoNo text default 'null', FGiveAway text default 'null', FNote text default 'null',
-  FProduceDate text default 'null', FExtAuxUnitQty text default 'null', FCheckInComing text default 'null', FProjectNo text default 'null',
-  FSampleDamageQty text default 'null', FSampleDamageBaseQty text default 'null', FIsReceiveUpdateStock text default 'null',
-  FInvoicedJoinQty text default 'null', FPriceBaseQty text default 'null', FBILLINGCLOSE text default 'null',
-  FRemainInStockQty text default 'null', FAPNotJoinQty text default 'null', FRemainInStockBaseQty text default 'null',
-  FBASEUNITQTYOLD text default 'null', FREMAININSTOCKBASEQTYOLD text default 'null', FTaxPrice text default 'null',
-  FEntryTaxRate text default 'null', FDiscountRate text default 'null', FCostPrice text default 'null', FSupplierLot text default 'null',
-  FExpiryDate text default 'null', FAuxUnitQty text default 'null', FBASEREPLAYQTY text default 'null', FREPLENISHQTY text default 'null',
-  FKEAPAMTQTY text default 'null', FREQTRACENO text default 'null', FChargeProjectID text default 'null', FCarryUnitId text default 'null',
-  FCarryQty text default 'null', FCarryBaseQty text default 'null', FPriceListEntry text default 'null', FRMMUSTQTY text default 'null',
-  FRMREALQTY text default 'null', FIsStock text default 'null', FBeforeDisPriceQty text default 'null',
-  FInStockEntry_Link_FSBillId text default 'null', FInStockEntry_Link_FSId text default 'null');
+-- the bills for the cloud ERP that the h_p_Kf_Get…_CLD procedures return: a head row per bill (supplier and department of
+-- its first source bill) and its entry rows, base data by number, named as the BLL reads them. The fields the BLL puts
+-- into the JSON unquoted hold JSON values; FStockStatusId and FSetPriceUnitID go in both quoted and unquoted, so they
+-- hold null. The BLL's FSTOCKID is FStockId (a DataTable finds a column whatever the case).
+create view h_v_Kf_Bill_CLD as
+  select t.HInterID, t.HBillType, '0' as FID, t.HBillType as FBillTypeID, t.HBillType as HBillTypeID, t.HBillNo as FBillNo,
+    date('now', 'localtime') as FDate, ifnull(s.HNumber, '') as FSupplierId, ifnull(s.HNumber, '') as FSupplyId, ifnull(s.HNumber, '') as FSettleId,
+    ifnull(s.HNumber, '') as FChargeId, ifnull(d.HNumber, '') as FMRDeptId, ifnull(d.HNumber, '') as FStockDeptId, ifnull(d.HNumber, '') as FPurchaseDeptId,
+    '' as FMRTYPE, '' as FMRMODE, '' as FDESCRIPTION, '' as FACCEPTORID, '' as FStockerGroupId, '' as FStockerId, '' as FMRREASON,
+    '' as FAcceptAddress, '' as FPurchaserGroupId, '' as FPurchaserId, '' as FSupplyAddress, '' as FScanPoint, '' as FConfirmerId,
+    '' as FConfirmDate, '' as FScanBox, '' as FCDateOffsetUnit, '' as FProviderContactID, '' as FSettleOrgId, '' as FSettleTypeId,
+    '' as FPayConditionId, '' as FSettleCurrId, '' as FPriceTimePoint, '' as FPriceListId, '' as FDiscountListId, '' as FLocalCurrId,
+    '' as FExchangeTypeId, 'null' as FCDateOffsetValue, 'null' as "FPURMRBFIN FSettleOrgId", 'null' as " FPURMRBFIN",
+    'null' as FAcceptorContactID, 'null' as FIsIncludedTax, 'null' as FExchangeRate, 'null' as FISPRICEEXCLUDETAX
+  from (select HInterID, HBillType, max(HBillNo) as HBillNo, min(nullif(HSourceInterID, 0)) as HSourceInterID
+        from h_v_KF_PonderationBill_Sum group by HInterID, HBillType) t
+  left join IF_SourceBillMain b on b.HInterID = t.HSourceInterID
+  left join Gy_Supplier s on s.HItemID = b.HSupID left join Gy_Department d on d.HItemID = b.HDeptID;
+create view h_v_Kf_BillEntry_CLD as
+  select e.HInterID, e.HBillType, ifnull(m.HNumber, '') as FMaterialId, ifnull(m.HName, '') as FMaterialDesc, cast(e.HQty as text) as FRealQty,
+    ifnull(w.HNumber, '') as FStockId, e.HSourceBillType as FSRCBILLTYPEID, e.HSourceBillNo as FSRCBILLNO, '' as FInStockEntry_Link_FRuleId,
+    cast(e.HSourceInterID as text) as FInStockEntry_Link_FSBillId, cast(e.HSourceEntryID as text) as FInStockEntry_Link_FSId,
+    '' as FRowType, '' as FWWInType, '' as FUnitID, '' as FParentMatId, '' as FPriceUnitID, '' as FTaxCombination, '' as FLot,
+    '' as FRECEIVESTOCKSTATUS, '' as FORDERNO, '' as FPOORDERNO, '' as FExtAuxUnitId, '' as FRemainInStockUnitId, '' as FBOMId,
+    'null' as FStockStatusId, 'null' as FSetPriceUnitID, '0' as FEntryID, 'null' as FPrice, 'null' as FDisPriceQty, 'null' as fpoorderentryid,
+    'null' as FMtoNo, 'false' as FGiveAway, 'null' as FNote, 'null' as FProduceDate, 'null' as FExtAuxUnitQty, 'null' as FCheckInComing,
+    'null' as FProjectNo, 'null' as FSampleDamageQty, 'null' as FSampleDamageBaseQty, 'null' as FIsReceiveUpdateStock,
+    'null' as FInvoicedJoinQty, 'null' as FPriceBaseQty, 'null' as FBILLINGCLOSE, 'null' as FRemainInStockQty, 'null' as FAPNotJoinQty,
+    'null' as FRemainInStockBaseQty, 'null' as FBASEUNITQTYOLD, 'null' as FREMAININSTOCKBASEQTYOLD, 'null' as FTaxPrice,
+    'null' as FEntryTaxRate, 'null' as FDiscountRate, 'null' as FCostPrice, 'null' as FSupplierLot, 'null' as FExpiryDate,
+    'null' as FAuxUnitQty, 'null' as FBASEREPLAYQTY, 'null' as FREPLENISHQTY, 'null' as FKEAPAMTQTY, 'null' as FREQTRACENO,
+    'null' as FChargeProjectID, 'null' as FCarryUnitId, 'null' as FCarryQty, 'null' as FCarryBaseQty, 'null' as FPriceListEntry,
+    'null' as FRMMUSTQTY, 'null' as FRMREALQTY, 'null' as FIsStock, 'null' as FBeforeDisPriceQty
+  from h_v_KF_PonderationBill_Sum e left join Gy_Material m on m.HItemID = e.HMaterID left join Gy_Warehouse w on w.HItemID = e.HWhID;

@@ -1,4 +1,5 @@
 -- params: @HInterID, @HBillNo
--- The PO stock-in-back bill (PUR_MRB) for the cloud ERP: its head row, then its entry rows.
-select * from CLD_BillHead where HInterID = @HInterID;
-select * from CLD_BillEntry where HInterID = @HInterID;
+-- The PO stock-in-back bill (PUR_MRB) for the cloud ERP, made from its scanned rows
+-- (WMS bill type 1214): its head row, then its entry rows (see db/40_save.sql).
+select * from h_v_Kf_Bill_CLD where HInterID = @HInterID and HBillType = '1214';
+select * from h_v_Kf_BillEntry_CLD where HInterID = @HInterID and HBillType = '1214';
