@@ -179,7 +179,13 @@ namespace Tests
             Assert.True(Scan("P6400", 6401, "1201", 6401, true), sErr);
             Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "P6400", "1202", ref sErr));   // another bill type: nothing
             Assert.Equal(5, Rows(6401, "").Rows.Count);
+            // entry 1 keeps the pallet's children; once they go too, one unscanned source row stays, and one scan fills it
+            Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "B6400A", "1201", ref sErr), sErr);
+            Assert.Equal("B6400C 2|B6400D 2", List(Rows(6401, "and HSourceInterID=6401 and HSourceEntryID=1"), "HBarCode", "HQty"));
             Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "P6400", "1201", ref sErr), sErr);
+            Assert.Equal(" 0 10", List(Rows(6401, "and HSourceInterID=6401 and HSourceEntryID=1"), "HBarCode", "HQty", "HQtyMust"));
+            Assert.True(Scan("B6400A", 6401, "1201", 6401, true), sErr);
+            Assert.Equal("B6400A 5", List(Rows(6401, "and HSourceInterID=6401 and HSourceEntryID=1"), "HBarCode", "HQty"));
             // the last barcode of entry 2: its source row stays, not scanned, and takes the barcode again
             Assert.True(oBill.set_DelPonderationBillMain_Temp_BarCode(6401, "B6400B", "1201", ref sErr), sErr);
             Assert.Equal("B6400A 1 5| 2 0", List(Rows(6401, "and HSourceInterID=6401"), "HBarCode", "HSourceEntryID", "HQty"));

@@ -22,6 +22,10 @@ namespace DAL
         private const string sScanWhere = " where HInterID=@HInterID and HBillType=@HBillType and HQty<>0" +
             " and (HBarCode=@HBarCode or HBarCode in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode))";
 
+        //新增一行的全部列
+        private const string sInsert = "insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaker,HMaterID,HAuxPropID,HErpClsID,HQty,HQtyMust,HBarCode,HBatchNo,HMTONo," +
+            "HWhID,HStockPlaceID,HSCWHID,HSCSPID,HSourceInterID,HSourceEntryID,HSourceBillNo,HSourceBillType,HRedBlueFlag,HPieceQty,HSTOCKORGID,HOWNERID,HRelationInterID,HRelationBillNo)";
+
         #region 新增一行
         /// <summary>
         /// 插入 oRow 一行，数量为 dQty。出错抛出异常
@@ -53,9 +57,7 @@ namespace DAL
                 MySqlParameter.CreateSqlParamter("@HOWNERID", SqlDbType.BigInt, oRow.HOWNERID),
                 MySqlParameter.CreateSqlParamter("@HRelationInterID", SqlDbType.BigInt, lRelationInterID),
                 MySqlParameter.CreateSqlParamter("@HRelationBillNo", SqlDbType.NVarChar, ClsPub.isStrNull(sRelationBillNo)));
-            oCN.RunProc("insert into KF_PonderationBillMain_Temp (HInterID,HBillNo,HBillType,HMaker,HMaterID,HAuxPropID,HErpClsID,HQty,HQtyMust,HBarCode,HBatchNo,HMTONo," +
-                "HWhID,HStockPlaceID,HSCWHID,HSCSPID,HSourceInterID,HSourceEntryID,HSourceBillNo,HSourceBillType,HRedBlueFlag,HPieceQty,HSTOCKORGID,HOWNERID,HRelationInterID,HRelationBillNo)" +
-                " values (@HInterID,@HBillNo,@HBillType,@HMaker,@HMaterID,@HAuxPropID,@HErpClsID,@HQty,@HQtyMust,@HBarCode,@HBatchNo,@HMTONo," +
+            oCN.RunProc(sInsert + " values (@HInterID,@HBillNo,@HBillType,@HMaker,@HMaterID,@HAuxPropID,@HErpClsID,@HQty,@HQtyMust,@HBarCode,@HBatchNo,@HMTONo," +
                 "@HWhID,@HStockPlaceID,@HSCWHID,@HSCSPID,@HSourceInterID,@HSourceEntryID,@HSourceBillNo,@HSourceBillType,@HRedBlueFlag,@HPieceQty,@HSTOCKORGID,@HOWNERID,@HRelationInterID,@HRelationBillNo)", oParams);
         }
 
@@ -430,16 +432,20 @@ namespace DAL
         }
 
         /// <summary>
-        /// 删除单据里条码 sBarCode 扫进的行（托盘条码连同它的子条码）。条码扫在源单分录行上（有应收/应发数量）、
-        /// 又是这条分录最后一行时，这一行还原为没扫条码的源单分录行
+        /// 删除单据里条码 sBarCode 扫进的行（托盘条码连同它的子条码）。条码扫在源单分录上（有应收/应发数量）、
+        /// 这条分录又没有别的行留下时，这条分录留一行没扫条码的源单分录行。
+        /// 先按删除前的行每条分录新增一行，再删除，结果与数据库处理行的先后无关
         /// </summary>
         public bool DeleteByBarCode(long HInterID, string sBarCode, string sBillType)
         {
             SqlParameter[] oParams = BillParams(HInterID, sBillType, MySqlParameter.CreateSqlParamter("@HBarCode", SqlDbType.NVarChar, ClsPub.isStrNull(sBarCode)));
-            return Delete("update KF_PonderationBillMain_Temp set HBarCode='',HQty=0" + sScanWhere + " and HSourceInterID<>0 and HQtyMust<>0" +
+            return Delete(sInsert + " select HInterID,max(HBillNo),HBillType,max(HMaker),max(HMaterID),max(HAuxPropID),max(HErpClsID),0,max(HQtyMust),'',max(HBatchNo),max(HMTONo)," +
+                "max(HWhID),max(HStockPlaceID),max(HSCWHID),max(HSCSPID),HSourceInterID,HSourceEntryID,max(HSourceBillNo),max(HSourceBillType),HRedBlueFlag,max(HPieceQty)," +
+                "max(HSTOCKORGID),max(HOWNERID),max(HRelationInterID),max(HRelationBillNo) from KF_PonderationBillMain_Temp s" + sScanWhere + " and HSourceInterID<>0 and HQtyMust<>0" +
                 " and not exists (select 1 from KF_PonderationBillMain_Temp t where t.HInterID=@HInterID and t.HBillType=@HBillType" +
-                " and t.HSourceInterID=KF_PonderationBillMain_Temp.HSourceInterID and t.HSourceEntryID=KF_PonderationBillMain_Temp.HSourceEntryID" +
-                " and t.HBarCode<>KF_PonderationBillMain_Temp.HBarCode);delete from KF_PonderationBillMain_Temp" + sScanWhere, oParams);
+                " and t.HSourceInterID=s.HSourceInterID and t.HSourceEntryID=s.HSourceEntryID" +
+                " and (t.HQty=0 or t.HBarCode<>@HBarCode and t.HBarCode not in (select HBarCode from Gy_BarCodeBill where HPackBarCode=@HBarCode)))" +
+                " group by HInterID,HBillType,HSourceInterID,HSourceEntryID,HRedBlueFlag;delete from KF_PonderationBillMain_Temp" + sScanWhere, oParams);
         }
 
         /// <summary>
