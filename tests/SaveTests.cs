@@ -60,10 +60,17 @@ insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID) values ('TM01','å”¯ä
             return string.Join("|", dt.Select().Select(r => string.Join(" ", r.ItemArray)));
         }
 
+        private static string Services()
+        {
+            return string.Join(" ", ApiClient.Calls.Select(c => c[0].Substring(c[0].LastIndexOf('.') + 1)));
+        }
+
         /// <summary>The cloud got Save, Submit and Audit of sFormId; the entries of the saved bill (JSON) as K3Rows gives them.</summary>
         private static string CloudRows(string sFormId)
         {
-            Assert.Equal("Save Submit Audit " + sFormId, string.Join(" ", ApiClient.Calls.Select(c => c[0].Substring(c[0].LastIndexOf('.') + 1))) + " " + ApiClient.Calls[2][1]);
+            Assert.Equal("Save Submit Audit " + sFormId, Services() + " " + ApiClient.Calls[2][1]);
+            // the entry array holds the entries and nothing between them
+            Assert.All(JObject.Parse(ApiClient.Calls[0][2]).SelectTokens("$..FMaterialId").First().Parent.Parent.Parent, e => Assert.Equal(JTokenType.Object, e.Type));
             return string.Join("|", JObject.Parse(ApiClient.Calls[0][2]).SelectTokens("$..FMaterialId").Select(t => (JObject)t.Parent.Parent).Select(e =>
                 e["FMaterialId"]["FNumber"] + " " + e["FStockId"]["FNumber"] + " " + (double)e["FRealQty"] + " " + e.SelectToken("$..FInStockEntry_Link_FSBillId") +
                 " " + e.SelectToken("$..FInStockEntry_Link_FSId") + " " + e["FSRCBILLNO"]));
@@ -104,6 +111,13 @@ insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID) values ('TM01','å”¯ä
             Scan(532, "WWTL032", "1213");
             Assert.True(new ClsKf_EntrustOutBackBill().set_SaveEntrustInBackBill_CLD(new ClsKf_EntrustInBackBillMain_CLD { HInterID = 532, HBillNo = "WWTL032", HORGANIZATIONSNO = "100" }, "", ref sErrMsg), sErrMsg);
             Assert.Equal(sRows, CloudRows("SUB_RETURNMTRL"));
+            Assert.Equal("BD_OwnerOrg", (string)JObject.Parse(ApiClient.Calls[0][2])["Model"]["FOwnerTypeIdHead"]);
+
+            // a bill the cloud refuses to save (it has no number) is neither submitted nor audited
+            Scan(533, "", "1213");
+            ApiClient.Calls.Clear();
+            Assert.False(new ClsKf_EntrustOutBackBill().set_SaveEntrustInBackBill_CLD(new ClsKf_EntrustInBackBillMain_CLD { HInterID = 533, HBillNo = "", HORGANIZATIONSNO = "100" }, "", ref sErrMsg));
+            Assert.Equal("Save", Services());
         }
 
         [Fact]
@@ -118,6 +132,7 @@ insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID) values ('TM01','å”¯ä
             Scan(542, "CGTL042", "1214");
             Assert.True(new ClsKf_POStockInBackBill().set_SavePOStockInBackBill_New(new ClsKf_ICStockBillMain { HInterID = 542, HBillNo = "CGTL042", HDate = DateTime.Today, HORGANIZATIONSNO = "100" }, "1102", ref sErrMsg), sErrMsg);
             Assert.Equal(sRows, CloudRows("PUR_MRB"));
+            Assert.Equal("BD_OwnerOrg", (string)JObject.Parse(ApiClient.Calls[0][2])["Model"]["FOwnerTypeIdHead"]);
         }
 
         [Fact]

@@ -62,6 +62,11 @@ namespace BLL
                 }
                 string sNumbers = "{\"CreateOrgId\":0,\"Numbers\":[\"" + oMain.HBillNo + "\"]}";
                 string returnValue = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Save", new object[] { "STK_InStock", sParam });
+                if (returnValue.Contains("\"IsSuccess\":false"))
+                {
+                    sErrMsg = "生成委外入库单失败！" + returnValue;
+                    return false;
+                }
                 string returnValue2 = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Submit", new object[] { "STK_InStock", sNumbers });
                 string returnValue3 = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Audit", new object[] { "STK_InStock", sNumbers });
                 string sAll = returnValue + "," + returnValue2 + "," + returnValue3;

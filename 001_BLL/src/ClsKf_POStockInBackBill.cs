@@ -182,7 +182,7 @@ namespace BLL
                   @"""FStockerId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FStockerId"]) + @"""}, ""FMRREASON"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FMRREASON"]) + @"""}, ""FAcceptAddress"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FAcceptAddress"]) + @"""}, " +
                   @"""FDemandOrgId"":{""FNumber"":""" + oMain.HORGANIZATIONSNO.ToString() + @"""},""FCorrespondOrgId"":{""FNumber"":""" + oMain.HORGANIZATIONSNO.ToString() + @"""},""FPurchaseOrgId"":{""FNumber"":""" + oMain.HORGANIZATIONSNO.ToString() + @"""}," +
                   @"""FPurchaseDeptId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPurchaseDeptId"]) + @"""}, ""FPurchaserGroupId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPurchaserGroupId"]) + @"""},""FPurchaserId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPurchaserId"]) + @"""},""FSupplierId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSupplierId"]) + @"""},""FSupplyId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSupplyId"]) + @"""}, ""FSupplyAddress"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSupplyAddress"]) + @""",""FSettleId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSettleId"]) + @"""},""FChargeId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FChargeId"]) + @"""}," +
-                  @"""FOwnerTypeIdHead"":""" + oMain.HORGANIZATIONSNO.ToString() + @""", ""FOwnerIdHead"":{""FNumber"":""" + oMain.HORGANIZATIONSNO.ToString() + @"""},""FScanPoint"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FScanPoint"]) + @"""}," +
+                  @"""FOwnerTypeIdHead"":""BD_OwnerOrg"", ""FOwnerIdHead"":{""FNumber"":""" + oMain.HORGANIZATIONSNO.ToString() + @"""},""FScanPoint"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FScanPoint"]) + @"""}," +
                   @"""FConfirmerId"":{""FUserID"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FConfirmerId"]) + @"""},""FConfirmDate"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FConfirmDate"]) + @""",""FScanBox"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FScanBox"]) + @""",""FCDateOffsetUnit"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FCDateOffsetUnit"]) + @""", ""FCDateOffsetValue"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FCDateOffsetValue"]) + @",""FPURMRBFIN"":{""FSettleOrgId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0][" FPURMRBFIN"]) + @"},""FAcceptorContactID"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FAcceptorContactID"]) + @",""FProviderContactID"":{""FCONTACTNUMBER"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FProviderContactID"]) + @"""}," +
                   @"""FInStockFin"":{""FSettleOrgId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSettleOrgId"]) + @"""},""FSettleTypeId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSettleTypeId"]) + @"""}, ""FPayConditionId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPayConditionId"]) + @"""}," +
                   @"""FSettleCurrId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FSettleCurrId"]) + @"""},""FIsIncludedTax"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FIsIncludedTax"]) + @",""FPriceTimePoint"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPriceTimePoint"]) + @""",""FPriceListId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[0].Rows[0]["FPriceListId"]) + @"""}," +
@@ -194,9 +194,7 @@ namespace BLL
                     {
                         sEntity += " , ";
                     }
-                    // Each entry ends with a trailing comma after its closing brace, and entries
-                    // are also joined with " , ", so the array text carries extra separators
-                    // before Source_end closes it.
+                    // Entries are joined with " , "; an entry itself ends at its closing brace.
                     sEntity += @"{""FEntryID"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FEntryID"]) + @",""FRowType"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FRowType"]) + @""",""FWWInType"":"" " + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FWWInType"]) + @""",""FMaterialId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FMaterialId"]) + @"""}, ""FMaterialDesc"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FMaterialDesc"]) + @"""}, ""FUnitID"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FUnitID"]) + @"""},""FParentMatId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FParentMatId"]) + @"""},""FRealQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FRealQty"]) + @"," +
                   @"""FPriceUnitID"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FPriceUnitID"]) + @"""},""FPrice"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FPrice"]) + @", ""FTaxCombination"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FTaxCombination"]) + @"""}," +
                   @"""FLot"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FLot"]) + @"""},""FStockId"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FStockId"]) + @"""},""FDisPriceQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FDisPriceQty"]) + @", ""FSRCBILLTYPEID"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FSRCBILLTYPEID"]) + @""",""FRECEIVESTOCKSTATUS"":{""FNumber"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FRECEIVESTOCKSTATUS"]) + @"""},""fpoorderentryid"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["fpoorderentryid"]) + @", " +
@@ -213,7 +211,7 @@ namespace BLL
                   @"""FStockStatusId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FStockStatusId"]) + @",""FREQTRACENO"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FREQTRACENO"]) + @",""FChargeProjectID"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FChargeProjectID"]) + @",""FCarryUnitId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FCarryUnitId"]) + @"," +
                   @"""FCarryQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FCarryQty"]) + @",""FCarryBaseQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FCarryBaseQty"]) + @",""FPriceListEntry"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FPriceListEntry"]) + @"," +
                   @"""FRMMUSTQTY"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FRMMUSTQTY"]) + @",""FRMREALQTY"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FRMREALQTY"]) + @",""FIsStock"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FIsStock"]) + @"," +
-                  @"""FBeforeDisPriceQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FBeforeDisPriceQty"]) + @", ""FInStockEntry_Link"": [ {  ""FInStockEntry_Link_FRuleId"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FRuleId"]) + @""" ,  ""FInStockEntry_Link_FRuleId"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FRuleId"]) + @""" ,  ""FInStockEntry_Link_FSBillId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FSBillId"]) + @" ,  ""FInStockEntry_Link_FSId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FSId"]) + @"  } ] },  ";
+                  @"""FBeforeDisPriceQty"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FBeforeDisPriceQty"]) + @", ""FInStockEntry_Link"": [ {  ""FInStockEntry_Link_FRuleId"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FRuleId"]) + @""" ,  ""FInStockEntry_Link_FRuleId"":""" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FRuleId"]) + @""" ,  ""FInStockEntry_Link_FSBillId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FSBillId"]) + @" ,  ""FInStockEntry_Link_FSId"":" + Pub_Class.ClsPub.isStrNull(ds.Tables[1].Rows[i]["FInStockEntry_Link_FSId"]) + @"  } ] }  ";
                 }
                 // Closes the entry array, the Model object and the outer request object; it must
                 // match the brackets opened in Source.
@@ -240,6 +238,11 @@ namespace BLL
                     //第二步：接口数据保存和提交 
                     #region 保存数据
                     string result = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Save", new object[] { "PUR_MRB", sA });
+                    if (result.Contains("\"IsSuccess\":false"))
+                    {
+                        sErrMsg = "生成采购退料单失败！" + result;
+                        return false;
+                    }
                     #endregion
                     #region 提交数据
                     // Submit and audit find the bill by its number, so they only act on what Save
@@ -254,9 +257,9 @@ namespace BLL
                     #region 状态分析
                     //1.分析保存状态
                     string sStatus = result.ToString() + "," + Present_Result.ToString() + "," + Audie_Result.ToString();
-                    // Save, submit and audit run even if an earlier step fails, so success is
-                    // judged only afterwards by searching all three replies for a false IsSuccess
-                    // flag; a reply without that exact text counts as success.
+                    // Submit and audit run only after a successful save; success is judged
+                    // afterwards by searching all three replies for a false IsSuccess flag; a
+                    // reply without that exact text counts as success.
                     if (sStatus.Contains("\"IsSuccess\":false"))
                     {
                         sErrMsg = "生成采购退料单失败！" + sStatus;
