@@ -69,6 +69,7 @@ namespace Tests
         public void GridViewFun_EditColumns_AddDeleteRows_NullRows_Numbers()
         {
             ClsGridViewFun oFun = new ClsGridViewFun { NoCol = 1, DisplayNoCol = true };
+            Assert.False(oFun.FindAllowEditCol(2));
             oFun.BuildAllowEditCols(new[] { "2", "3" });
             Assert.True(oFun.FindAllowEditCol(3));
             Assert.False(oFun.FindAllowEditCol(1));
@@ -85,6 +86,7 @@ namespace Tests
             TestEnv.ShowDialog(oFrm, () =>
             {
                 oFun.Sub_AddRow();
+                Assert.Equal("1", grd.Rows[0].Cells[1].Value);
                 grd.Rows.Add("*", "", "物料A");
                 grd.Rows.Add("*", "", "");
                 Assert.Equal(1, oFun.GetNullRows());
@@ -108,6 +110,10 @@ namespace Tests
                 Assert.Equal(4, grd.RowCount);
                 Assert.Equal("物料B", grd.Rows[2].Cells[2].Value);
                 Assert.Equal("4", grd.Rows[3].Cells[1].Value);
+                // a row added on the last row is numbered too
+                grd.CurrentCell = grd.Rows[3].Cells[2];
+                oFun.Sub_AddRow();
+                Assert.Equal("5", grd.Rows[4].Cells[1].Value);
                 oFrm.Close();
             });
         }

@@ -21,7 +21,7 @@ namespace Pub_Class
         public bool NotAllowADDRow;
         public bool NotAllowDELRow;
 
-        string sAllowEdit;
+        string sAllowEdit = "";
 
         /// <summary>
         /// Stores the editable column indexes as one comma-joined string, e.g. {"2","5","7"}
@@ -75,13 +75,14 @@ namespace Pub_Class
         /// <summary>
         /// With no current row, a row is appended. Otherwise one row is inserted at the current
         /// index, pushing the current row down, but only when the grid has no blank "*" rows left,
-        /// so the user cannot pile up empty lines.
+        /// so the user cannot pile up empty lines. Every add renumbers the rows.
         /// </summary>
         public void Sub_AddRow()
         {
             if (ogrdMain.CurrentRow == null)
             {
                 ogrdMain.Rows.Add();
+                RefreshNoCol();
             }
             else
             {
@@ -93,8 +94,8 @@ namespace Pub_Class
                     if (ogrdMain.CurrentRow.Index != ogrdMain.RowCount - 1)
                     {
                         DisplayCurRow();
-                        RefreshNoCol();
                     }
+                    RefreshNoCol();
 
                 }
             }
