@@ -119,6 +119,7 @@ namespace DBUtility
 				if(mvarDataSet==null || mvarDataSet.Tables[0].Rows.Count==0)
 				{
 					// An empty list returns false without showing the form.
+					frmHlp.Dispose();
 					return false;
 				}
 
@@ -143,6 +144,7 @@ namespace DBUtility
 				}
 				else
 				{
+				  frmHlp.Dispose();
 				  return false;
 				}
 				frmHlp.Dispose();

@@ -111,6 +111,7 @@ namespace SQLHelper
     }
     public static class SQLHelper222
     {
+        [ThreadStatic]
         public static SqlConnection  Conn = null;
         private static SqlCommand BuildIntCommand(SqlConnection connection, string storedProcName, IDataParameter[] parameters)
         {
@@ -149,7 +150,7 @@ namespace SQLHelper
         }
         public static void close()
         {
-            // Closes only when Conn exists and is open; Conn is the shared static connection last
+            // Closes only when Conn exists and is open; Conn is this thread's connection last
             // assigned in ExecuteNonQuery.
             if (!(Conn == null || Conn.State != System.Data.ConnectionState.Open))
             {
@@ -306,6 +307,7 @@ namespace SQLHelper
             }
             catch (Exception ex)
             {
+                connection.Close();
                 throw new Exception(ex.Message);
             }
         }
@@ -573,12 +575,13 @@ namespace SQLHelper
             sSQL_Filed = sSQL_Filed + "," + sFiledName;
             if (sSshow == Type.GetType("System.Double"))
             {
-                // Numeric values are written unquoted using ToString in the current culture.
-                sSQL_Value = sSQL_Value + "," + sFiledValue;
+                // Numeric values are written unquoted, with a point as the decimal separator
+                // whatever the culture.
+                sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (sSshow == Type.GetType("System.Single"))
             {
-                sSQL_Value = sSQL_Value + "," + sFiledValue;
+                sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (sSshow == Type.GetType("System.Int16"))
             {
@@ -594,7 +597,7 @@ namespace SQLHelper
             }
             else if (sSshow == Type.GetType("System.Decimal"))
             {
-                sSQL_Value = sSQL_Value + "," + sFiledValue;
+                sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (sSshow == Type.GetType("System.String"))
             {
@@ -618,9 +621,9 @@ namespace SQLHelper
             else if (sSshow == Type.GetType("System.DateTime"))
             {
 
-                // The DateTime is written with its default ToString form inside quotes, so the
-                // text depends on the current culture of the process.
-                sSQL_Value = sSQL_Value + ",'" + sFiledValue + "'";
+                // The DateTime is written inside quotes in the sortable form yyyy-MM-ddTHH:mm:ss,
+                // which the server reads the same whatever its language or the process culture.
+                sSQL_Value = sSQL_Value + ",'" + ((DateTime)sFiledValue).ToString("s") + "'";
 
             }
             else if (sSshow == Type.GetType("System.Boolean"))
