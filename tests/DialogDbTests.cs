@@ -49,7 +49,7 @@ namespace Tests
             frmHlpInfo_View oFrm = new frmHlpInfo_View { sBill = "Gy_Material", sTitle = "物料" };
             oFrm.grdShow.DataSource = new ClsSqlHelper().RunProcReturn("select HItemID, HNumber 代码, HName 名称 from Gy_Material where HEndFlag=1 and HItemID>900 order by HNumber", "t").Tables[0].DefaultView;
             TreeView tv = TestEnv.Field<TreeView>(oFrm, "tvTree");
-            string[] sRoots = null, sInCategory = null, sFound = null;
+            string[] sRoots = null, sInCategory = null, sFound = null, sFoundInCategory = null;
             TestEnv.ShowDialog(oFrm, () =>
             {
                 sRoots = tv.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
@@ -63,12 +63,19 @@ namespace Tests
                 oFrm.txtFindInfo.Text = "管";
                 TestEnv.Raise(oFrm, "txtFindInfo_KeyDown", new KeyEventArgs(Keys.Return));
                 sFound = VisibleCodes(oFrm.grdShow, 1);
+                // the find box keeps to the category: of 01.02 and 02.01, only 01.02 is in 01
+                oFrm.grdShow.CurrentCell = oFrm.grdShow.Rows[1].Cells[1];
+                TestEnv.Raise(oFrm, "grdShow_Click", EventArgs.Empty);
+                oFrm.txtFindInfo.Text = "2";
+                TestEnv.Raise(oFrm, "txtFindInfo_KeyDown", new KeyEventArgs(Keys.Return));
+                sFoundInCategory = VisibleCodes(oFrm.grdShow, 1);
                 TestEnv.Raise(oFrm, "grdShow_DoubleClick", EventArgs.Empty);
             });
             Assert.Contains("01-原材料", sRoots);
             Assert.Contains("02-成品", sRoots);
             Assert.Equal(new[] { "01.01", "01.02" }, sInCategory);
             Assert.Equal(new[] { "01.02" }, sFound);
+            Assert.Equal(new[] { "01.02" }, sFoundInCategory);
             Assert.Equal(ClsPub.Enum_OKTag.OK, oFrm.OKTag);
             Assert.Equal("钢管", oFrm.grdShow.CurrentRow.Cells[2].Value);
             TestEnv.ShowDialog(oFrm, () => TestEnv.Raise(oFrm, "tc_Click", EventArgs.Empty));
@@ -279,10 +286,8 @@ namespace Tests
             Assert.True(oItem.IsExistBillNo(ref sReturn, "月末'盘点", ClsPub.Enum_BillStatus.add, 0));
             Assert.False(oItem.IsExistBillNo(ref sReturn, "月末'盘点", ClsPub.Enum_BillStatus.Modify, lID));
 
-            oItem.HName = "月末";
-            oItem.DetailColl.RemoveAt(1);
-            oItem.DetailColl[0].HValue = "3";
-            Assert.True(oItem.ModifyBill(lID, ref sReturn), sReturn);
+            // a scheme object that was not loaded saves under the id it is given
+            Assert.True(Scheme("月末", "txtFrozenCol", "3").ModifyBill(lID, ref sReturn), sReturn);
             Assert.True(oShow.ShowBill(lID, ref sReturn));
             Assert.Equal("月末 txtFrozenCol=3", oShow.HName + " " + string.Join(",", oShow.DetailColl.Select(d => d.HKey + "=" + d.HValue)));
 

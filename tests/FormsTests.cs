@@ -60,6 +60,13 @@ namespace Tests
             Assert.Equal(150, iWidth);
             Assert.Equal(0, oFrm2.isOk);
             Assert.Equal(ClsPub.Enum_OKTag.Cancel, oFrm2.OKTag);
+
+            // Enter on an empty list picks nothing
+            frmDownMenu oFrm3 = new frmDownMenu { sTitle = "仓库" };
+            oFrm3.grdMain.Columns.Add("HNumber", "代码");
+            int iOk = -1;
+            TestEnv.ShowDialog(oFrm3, () => { TestEnv.Raise(oFrm3, "grdMain_KeyDown", new KeyEventArgs(Keys.Return)); iOk = oFrm3.isOk; oFrm3.Close(); });
+            Assert.Equal(0, iOk);
         }
 
         [Fact]
@@ -74,6 +81,12 @@ namespace Tests
             Assert.NotEqual("没有找到！", ClsIni.ReadIni("GridWidth", oFrm.Name + "物料", ClsPub.AppPath + "\\grdWidth.wyini"));
             TestEnv.ShowDialog(oFrm, () => TestEnv.Raise(oFrm, "grdMain_KeyDown", new KeyEventArgs(Keys.Escape)));
             Assert.Equal(ClsPub.Enum_OKTag.Cancel, oFrm.OKTag);
+
+            // Enter on an empty list picks nothing
+            frmDownMenu_yt oFrm2 = new frmDownMenu_yt { sTitle = "物料" };
+            oFrm2.grdMain.Columns.Add("HNumber", "代码");
+            TestEnv.ShowDialog(oFrm2, () => { TestEnv.Raise(oFrm2, "grdMain_KeyDown", new KeyEventArgs(Keys.Return)); oFrm2.Close(); });
+            Assert.NotEqual(ClsPub.Enum_OKTag.OK, oFrm2.OKTag);
         }
 
         [Fact]
@@ -89,12 +102,17 @@ namespace Tests
             TestEnv.ShowDialog(oFrm, () =>
             {
                 TestEnv.WaitFor(() => grdMain.RowCount == 2);
+                // showing the list again lists each column once
+                TestEnv.Raise(oFrm, "xs_Click", EventArgs.Empty);
+                Assert.Equal(2, grdMain.RowCount);
                 Assert.Equal("名称", grdMain.Rows[1].Cells[1].Value);
                 grdMain.Columns[1].Width = 40;
                 TestEnv.Raise(oFrm, "mrlk_Click", EventArgs.Empty);
                 Assert.Equal(100, grdMain.Columns[1].Width);
                 grdMain.CurrentCell = grdMain.Rows[1].Cells[2];
                 TestEnv.Raise(oFrm, "grdMain_CellMouseUp", new DataGridViewCellMouseEventArgs(2, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                // a click on the column's header changes no row
+                TestEnv.Raise(oFrm, "grdMain_CellMouseUp", new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 TestEnv.Field<ToolStripButton>(oFrm, "fh").PerformClick();
             });
             Assert.Equal("0|0,2|1", ClsIni.ReadIni("GridHide", "frmTest仓库", ClsPub.AppPath + "\\grdWidth.wyini"));

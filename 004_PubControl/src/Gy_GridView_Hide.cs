@@ -211,7 +211,8 @@ namespace Pub_Control
 
 
         /// <summary>
-        /// Adds one row per oGrd column whose header is non-blank and does not start with h or H.
+        /// Fills the list anew with one row per oGrd column whose header is non-blank and does not
+        /// start with h or H.
         /// 列序号 holds the source index, so rows are dense while indexes may skip. For example,
         /// headers "编号", "", "HID", "名称" give rows with 0 and 3.
         /// </summary>
@@ -223,7 +224,7 @@ namespace Pub_Control
 
             //获取文件中保存的内容
             string sGridHide = ClsIni.ReadIni("GridHide", KeyItem, ClsPub.AppPath + "\\grdWidth.wyini");
-
+            grdMain.Rows.Clear();
 
             for (int i = 0; i <= oGrd.ColumnCount - 1; i++)
             {
@@ -343,18 +344,18 @@ namespace Pub_Control
         private void grdMain_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
             // The grid and column are read-only, so the check box never flips on its own. This
-            // handler toggles the value of the current row instead.
-            if (e.ColumnIndex == HBoolCol)
+            // handler toggles the value of the row clicked instead; a header click changes none.
+            if (e.ColumnIndex == HBoolCol && e.RowIndex >= 0)
             {
 
 
-                if (!ClsPub.isBool(grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HBoolCol].Value))
+                if (!ClsPub.isBool(grdMain.Rows[e.RowIndex].Cells[HBoolCol].Value))
                 {
-                    grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HBoolCol].Value = true;
+                    grdMain.Rows[e.RowIndex].Cells[HBoolCol].Value = true;
                 }
                 else
                 {
-                    grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HBoolCol].Value = false;
+                    grdMain.Rows[e.RowIndex].Cells[HBoolCol].Value = false;
                 }
 
             }

@@ -144,9 +144,7 @@ namespace Pub_Control
             try
             {
                 oCn.BeginTran();
-                // The header is deleted and re-inserted under lngBillKey. The detail rows below
-                // are written with this.HInterID, so the two must be equal or the details attach
-                // to another id.
+                // The header and the detail rows are deleted and re-inserted under lngBillKey.
                 this.DeleteBillMain(lngBillKey);  //直接删除单据主表的方式处理数据的更新保存。
                 //写单据主体
                 oCn.RunProc("Insert Into xt_ICSchemeMain   (HBillType,HInterID,HName,HUserCode,HBillName,HStopflag)  values('" + SqlText(this.MvarItemKey) + "'," + lngBillKey.ToString() + ",'" + SqlText(this.HName) + "','" + SqlText(this.HUserCode) + "','" + SqlText(this.HBillName.ToString()) + "',0) ");
@@ -156,7 +154,7 @@ namespace Pub_Control
                 {
                     // HBillName, HKey and HValue must be non-null here; ToString on null throws
                     // and the whole save rolls back.
-                    oCn.RunProc("Insert into xt_ICSchemeSub  (HInterID,HKey,HValue) values(" + this.HInterID + ",'" + SqlText(oItemRecord.HKey.ToString()) + "','" + SqlText(oItemRecord.HValue.ToString()) + "') ");
+                    oCn.RunProc("Insert into xt_ICSchemeSub  (HInterID,HKey,HValue) values(" + lngBillKey + ",'" + SqlText(oItemRecord.HKey.ToString()) + "','" + SqlText(oItemRecord.HValue.ToString()) + "') ");
                 }
                 sReturn = "修改单据成功！";
                 oCn.Commit();

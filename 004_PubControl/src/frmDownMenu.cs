@@ -110,6 +110,11 @@ namespace Pub_Control
             }
             if (e.KeyCode == Keys.Return)
             {
+                // With no current row, such as an empty list, Enter picks nothing.
+                if (this.grdMain.CurrentRow == null)
+                {
+                    return;
+                }
                 if (e.KeyCode == Keys.Return)
                 {
                     // Handling Enter stops the grid from moving the current row down, so the

@@ -86,6 +86,11 @@ namespace Pub_Control
             }
             if (e.KeyCode == Keys.Return)
             {
+                // With no current row, such as an empty list, Enter picks nothing.
+                if ((grdMain.CurrentRow == null))
+                {
+                    return;
+                }
                 if (e.KeyCode == Keys.Return)
                 {
                     // Marking Enter handled stops the grid from moving to the next row before the

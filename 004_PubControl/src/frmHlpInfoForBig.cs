@@ -212,7 +212,7 @@ namespace Pub_Control
             ClsIni.WriteIni(sBill, "cmb4", cmbFindInfo4.Text, ClsPub.AppPath + "\\ControlInfo.ini");
             OKTag = ClsPub.Enum_OKTag.OK;
 
-            ClsPub.SaveGridView(this.grdShow, this.sBill, ClsPub.AppPath);
+            ClsPub.SaveGridView(this.grdShow, this.Name + sTitle, ClsPub.AppPath);
             this.Visible = false;
         }
 
@@ -271,8 +271,9 @@ namespace Pub_Control
                     }
                     sNode.Expand();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, "加载树型失败！" + ex.Message, "提示");
                 }
 
             }            

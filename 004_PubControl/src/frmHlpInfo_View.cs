@@ -191,8 +191,9 @@ namespace Pub_Control
 
                     sNode.Expand();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(this, "加载树型失败！" + ex.Message, "提示");
                 }
             }
         }
@@ -278,7 +279,7 @@ namespace Pub_Control
                             {
                                 if (grdShow.Rows[i1].Cells[1].Value.ToString().ToUpper().Trim() != CateCode.ToUpper().Trim())
                                 {
-                                    if (grdShow.Rows[i1].Cells[1].Value.ToString().ToUpper().Trim().Contains(CateCode + "."))
+                                    if (grdShow.Rows[i1].Cells[1].Value.ToString().ToUpper().Trim().StartsWith(CateCode + "."))
                                     {
                                         grdShow.Rows[i1].Visible = true;
                                     }
@@ -298,10 +299,10 @@ namespace Pub_Control
                             grdShow.Rows[i1].Visible = true;
                         }
 
-                        if (txtFindInfo.Text.Trim() != "")
+                        if (txtFindInfo.Text.Trim() != "" && grdShow.Rows[i1].Visible)
                         {
                             // The search is a case-insensitive substring match on the search
-                            // column.
+                            // column, among the rows the category left visible.
                             string sFind = txtFindInfo.Text.Trim().ToUpper();
 
                             if (ClsPub.isStrNull(grdShow.Rows[i1].Cells[iCol].Value.ToString()) != "")
