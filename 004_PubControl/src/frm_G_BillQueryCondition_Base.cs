@@ -467,7 +467,7 @@ namespace Pub_Control
             mvarViewName = sViewName;
             System.Data.DataSet dsField = new DataSet();
             //从information_schema 里读出来该表中所有的字段
-            dsField = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + ViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
+            dsField = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + sViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
             grdCondition.RowCount = 1;
             
             for (int x = 0; x < dsField.Tables[0].Rows.Count; x++)
@@ -742,8 +742,9 @@ namespace Pub_Control
                 oCn.CnClose();
                 oCn.CnDispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("加载方案失败！" + ex.Message, "提示");
             }
 
             #endregion
@@ -829,11 +830,12 @@ namespace Pub_Control
 
             #region  以下是对DATAGRID的特殊处理
 
-            ClsSqlHelper oCn;
+            ClsSqlHelper oCn = new ClsSqlHelper();
                 int i;
                 try
                 {
-                    oCn = new ClsSqlHelper();
+                    // The old rows are replaced in one transaction, so a failed insert keeps them.
+                    oCn.BeginTran();
 
                     oCn.RunProc("delete Xt_grdCondition where   HInterID=" + HInterID.ToString());
 
@@ -850,13 +852,14 @@ namespace Pub_Control
                         
                     }
                     oCn.RunProc("delete Xt_grdField where HinterID=" + HInterID.ToString() );
+                    oCn.Commit();
                     oCn.CnClose();
                     oCn.CnDispose();
                     return true;
                 }
                 catch (Exception Err)
                 {
-                    
+                    oCn.RollBack();
                     ClsPub.sExeReturnInfo = ClsPub.sExeReturnInfo + Err.Message;
                     return false;
                 }
@@ -1073,6 +1076,10 @@ namespace Pub_Control
         private void cmdPaste_Click(object sender, EventArgs e)
         {
             //把拷贝的字段贴到一个行之前.
+            if (grdCondition.CurrentRow == null)
+            {
+                return;
+            }
             grdCondition.Rows.Insert(grdCondition.CurrentRow.Index, 1);
             grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[0].Value = CopyDataType;
             grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[2].Value = CopyField;

@@ -52,7 +52,7 @@ namespace Pub_Control
             mvarViewName = sViewName;
             DataSet rs = new DataSet();
             
-            rs = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + ViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
+            rs = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + sViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
             grdCondition.RowCount = 1;
             for (int x = 0; x < rs.Tables[0].Rows.Count; x++)
             {
@@ -135,9 +135,9 @@ namespace Pub_Control
                         grdCondition.Rows[i].Cells[6].Value = rs.Tables[0].Rows[0]["HRelationCol"];
                     }
                 }
-            }catch(Exception )
+            }catch(Exception ex)
             {
-                
+                MessageBox.Show("加载方案失败！" + ex.Message, "提示");
             }
 
 
@@ -189,9 +189,11 @@ namespace Pub_Control
             }
 
 
+            // The old rows are replaced in one transaction, so a failed insert keeps them.
+            ClsSqlHelper mySql = new ClsSqlHelper();
             try
             {
-                ClsSqlHelper mySql = new ClsSqlHelper();
+                mySql.BeginTran();
                 mySql.RunProc("delete Xt_grdCondition where HUserID='" + ClsPub.isStrNull(ClsPub.CurUserName).Replace("'", "''") + "' and HBillName='" + ViewName.Trim().Replace("'", "''") + "'");
 
                 for (int i = 0; i < grdCondition.RowCount; i++)
@@ -199,9 +201,11 @@ namespace Pub_Control
                     mySql.RunProc("Insert Into Xt_grdCondition   (HUserID,HBillName,HRow,HIDCol,HBracketLCol,HFieldNameCol,HControlCol,HConditionCol,HBracketRCol,HRelationCol)  values('" + ClsPub.isStrNull(ClsPub.CurUserName).Replace("'", "''") + "','" + ViewName.Trim().Replace("'", "''") + "'," + i + ",'" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[0].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[3].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[6].Value) + "')");
 
                 }
+                mySql.Commit();
                 return true;
             }catch (Exception )
             {
+                mySql.RollBack();
                 return false;
             }
         }
@@ -512,6 +516,10 @@ namespace Pub_Control
         }
         private void cmdPaste_Click(object sender, EventArgs e)
         {
+            if (grdCondition.CurrentRow == null)
+            {
+                return;
+            }
             grdCondition.Rows.Insert(grdCondition.CurrentRow.Index, 1);
             grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[0].Value = CopyDataType;
             grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[2].Value = CopyField;
