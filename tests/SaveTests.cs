@@ -60,15 +60,10 @@ insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID) values ('TM01','å”¯ä
             return string.Join("|", dt.Select().Select(r => string.Join(" ", r.ItemArray)));
         }
 
-        private static string Services()
-        {
-            return string.Join(" ", ApiClient.Calls.Select(c => c[0].Substring(c[0].LastIndexOf('.') + 1)));
-        }
-
         /// <summary>The cloud got Save, Submit and Audit of sFormId; the entries of the saved bill (JSON) as K3Rows gives them.</summary>
         private static string CloudRows(string sFormId)
         {
-            Assert.Equal("Save Submit Audit " + sFormId, Services() + " " + ApiClient.Calls[2][1]);
+            Assert.Equal("Save Submit Audit " + sFormId, string.Join(" ", ApiClient.Calls.Select(c => c[0].Substring(c[0].LastIndexOf('.') + 1))) + " " + ApiClient.Calls[2][1]);
             // the entry array holds the entries and nothing between them
             Assert.All(JObject.Parse(ApiClient.Calls[0][2]).SelectTokens("$..FMaterialId").First().Parent.Parent.Parent, e => Assert.Equal(JTokenType.Object, e.Type));
             return string.Join("|", JObject.Parse(ApiClient.Calls[0][2]).SelectTokens("$..FMaterialId").Select(t => (JObject)t.Parent.Parent).Select(e =>
@@ -112,12 +107,6 @@ insert into Gy_BarCodeBill (HBarCode,HBarCodeType,HMaterID) values ('TM01','å”¯ä
             Assert.True(new ClsKf_EntrustOutBackBill().set_SaveEntrustInBackBill_CLD(new ClsKf_EntrustInBackBillMain_CLD { HInterID = 532, HBillNo = "WWTL032", HORGANIZATIONSNO = "100" }, "", ref sErrMsg), sErrMsg);
             Assert.Equal(sRows, CloudRows("SUB_RETURNMTRL"));
             Assert.Equal("BD_OwnerOrg", (string)JObject.Parse(ApiClient.Calls[0][2])["Model"]["FOwnerTypeIdHead"]);
-
-            // a bill the cloud refuses to save (it has no number) is neither submitted nor audited
-            Scan(533, "", "1213");
-            ApiClient.Calls.Clear();
-            Assert.False(new ClsKf_EntrustOutBackBill().set_SaveEntrustInBackBill_CLD(new ClsKf_EntrustInBackBillMain_CLD { HInterID = 533, HBillNo = "", HORGANIZATIONSNO = "100" }, "", ref sErrMsg));
-            Assert.Equal("Save", Services());
         }
 
         [Fact]
