@@ -468,6 +468,7 @@ namespace Pub_Control
             System.Data.DataSet dsField = new DataSet();
             //从information_schema 里读出来该表中所有的字段
             dsField = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + sViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
+            grdCondition.Rows.Clear();
             grdCondition.RowCount = 1;
             
             for (int x = 0; x < dsField.Tables[0].Rows.Count; x++)
@@ -658,7 +659,10 @@ namespace Pub_Control
         /// </summary>
         private void cmdOk_Click(object sender, System.EventArgs e)
         {
-            Sub_SaveSchemeInfo();
+            if (Sub_SaveSchemeInfo() == false)
+            {
+                MessageBox.Show("保存方案失败！", "提示");
+            }
             if (GetSql() == false)
             {
                 return;

@@ -53,6 +53,7 @@ namespace Pub_Control
             DataSet rs = new DataSet();
             
             rs = oCn.RunProcReturn("select column_name,data_type from information_schema.columns where table_name ='" + sViewName.Trim().Replace("'", "''") + "' order by  ORDINAL_POSITION", "information");
+            grdCondition.Rows.Clear();
             grdCondition.RowCount = 1;
             for (int x = 0; x < rs.Tables[0].Rows.Count; x++)
             {
@@ -220,7 +221,10 @@ namespace Pub_Control
         private void cmdOk_Click(object sender, EventArgs e)
         {
 
-            Sub_SaveSchemeInfo();
+            if (!Sub_SaveSchemeInfo())
+            {
+                MessageBox.Show("保存方案失败！", "提示");
+            }
             if (GetSql())
             {
                 Tag = "OK";
