@@ -1,4 +1,4 @@
--- Stand-in database (SQLite): the bill saves to the ERP (001_BLL ClsKf_…Bill set_Save…), made from the bill's scanned
+-- Stand-in database (SQLite): the bill saves to the ERP (BLL ClsKf_…Bill set_Save…), made from the bill's scanned
 -- rows (KF_PonderationBillMain_Temp, HBillType = the WMS bill type): 1210 委外入库单 (as the scanning code names it);
 -- the stand-in's own codes 1212 委外退库单, 1213 委外退料单, 1214 外购退料单.
 
