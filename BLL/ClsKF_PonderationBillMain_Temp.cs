@@ -1363,7 +1363,6 @@ namespace BLL
             Pub_Class.ClsSqlHelper ClsSql = new SQLHelper.ClsCN();
             Model.ClsKf_ICStockBill_WMS rModel = new ClsKf_ICStockBill_WMS();
             DAL.ClsKF_PonderationBillMain_Temp_Ctl ctl = new ClsKF_PonderationBillMain_Temp_Ctl();
-            Model.ClsKF_PonderationBillMain_Temp oModel = new Model.ClsKF_PonderationBillMain_Temp();
 
             #region "初始化返回参数"
             string sHSourceBillType = "";
@@ -1947,7 +1946,6 @@ namespace BLL
             Pub_Class.ClsSqlHelper ClsSql = new SQLHelper.ClsCN();
             Model.ClsKf_ICStockBill_WMS rModel = new ClsKf_ICStockBill_WMS();
             DAL.ClsKF_PonderationBillMain_Temp_Ctl ctl = new ClsKF_PonderationBillMain_Temp_Ctl();
-            Model.ClsKF_PonderationBillMain_Temp oModel = new Model.ClsKF_PonderationBillMain_Temp();
             //判断是否开启一键保存模式
             Pub_Class.ClsXt_SystemParameter Bill_SystemParameter = new Pub_Class.ClsXt_SystemParameter();//获取系统参数对象
             if (!Bill_SystemParameter.ShowBill(ref sErrMsg))//判断是否获取成功系统参数记录

@@ -191,7 +191,6 @@ namespace Pub_Class
         }
         public void DisplayCurRow()
         {
-            long i = 0;
         }
 
         /// <summary>

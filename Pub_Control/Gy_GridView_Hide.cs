@@ -304,7 +304,6 @@ namespace Pub_Control
                     sGrdWidth = sGrdWidth + "," + ClsPub.isStrNull(grdMain.Rows[i].Cells[HSnoCol].Value) + "|" + ClsPub.BoolToString(ClsPub.isBool(grdMain.Rows[i].Cells[HBoolCol].Value));
             }
 
-            ClsIni m_Ini = new ClsIni();
 
             if (ClsIni.WriteIni("GridHide", KeyItem, sGrdWidth, ClsPub.AppPath + "\\grdWidth.wyini")) sGrdWidth = "";
 

@@ -54,8 +54,6 @@ namespace Pub_Control
         }
         private void SetCombColumn()
         {
-            char a = Convert.ToChar(",");
-            char b = Convert.ToChar("|");
 
             string s1, s2, s3, s4;
             string v1, v2, v3, v4;
@@ -125,7 +123,6 @@ namespace Pub_Control
         }
         private void SetViewConditionName()
         {
-            string[] sColNameA;
             DataSet ds1 = new DataSet();
             int i;
             if (ClsPub.isStrNull(sBill).Length == 0)
@@ -199,7 +196,6 @@ namespace Pub_Control
         }
         private void BackData()
         {            
-            ClsIni myini = new ClsIni();
 
             ClsIni.WriteIni(sBill, "cmbvalue1", txtFindInfo.Text, ClsPub.AppPath + "\\ControlInfo.ini");
             ClsIni.WriteIni(sBill, "cmbvalue2", txtFindInfo2.Text, ClsPub.AppPath + "\\ControlInfo.ini");
@@ -266,7 +262,7 @@ namespace Pub_Control
                     int i = 0;
                     while (i < ds.Tables[0].Rows.Count)
                     {
-                        TreeNode k = sNode.Nodes.Add("T" + ds.Tables[0].Rows[i]["HItemID"].ToString(), ds.Tables[0].Rows[i]["代码"].ToString() + "~" + ds.Tables[0].Rows[i]["名称"].ToString(), 0, 1);
+                        sNode.Nodes.Add("T" + ds.Tables[0].Rows[i]["HItemID"].ToString(), ds.Tables[0].Rows[i]["代码"].ToString() + "~" + ds.Tables[0].Rows[i]["名称"].ToString(), 0, 1);
                         i = i + 1;
                     }
                     sNode.Expand();
@@ -363,8 +359,6 @@ namespace Pub_Control
                     char sKey = Convert.ToChar("~");
                     string[] ss;
                     ss = CurNode.Text.Split(sKey);
-                    Int64 ParentID;
-                    ParentID = ClsPub.isLong(CurNode.Name.Substring(1, CurNode.Name.Length - 1));
                     if (ss.Length > 1)
                     {
                         if (chkShowonly.Checked==true)

@@ -186,7 +186,7 @@ namespace Pub_Control
                     {
                         // The text is "HNumber-HName". QueryItem takes everything before the first
                         // '-' as the category code, so HNumber must not itself contain '-'.
-                        System.Windows.Forms.TreeNode oNode = sNode.Nodes.Add("T" + ds.Tables[0].Rows[i]["HItemID"].ToString(), ds.Tables[0].Rows[i]["HNumber"].ToString() + "-" + ds.Tables[0].Rows[i]["HName"].ToString(), 0, 1);
+                        sNode.Nodes.Add("T" + ds.Tables[0].Rows[i]["HItemID"].ToString(), ds.Tables[0].Rows[i]["HNumber"].ToString() + "-" + ds.Tables[0].Rows[i]["HName"].ToString(), 0, 1);
                     }
 
                     sNode.Expand();

@@ -944,8 +944,6 @@ namespace Pub_Control
 
 		private string CHStoENG(string sCHS)
 		{
-			string strEng;
-            strEng = sCHS;
             switch (sCHS)
             {
 

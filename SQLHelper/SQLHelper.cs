@@ -21,7 +21,6 @@ namespace SQLHelper
         {
             // The query always runs against the master database, using the server and login from
             // the Erp section of HXErp.ini.
-            Pub_Class.ClsIni aa = new Pub_Class.ClsIni();
             sServer = Pub_Class.ClsIni.ReadIni("Erp", "Server", Pub_Class.ClsPub.AppPath + "\\HXErp.ini");
             sDataBase = "master";
             sUser = Pub_Class.ClsIni.ReadIni("Erp", "UserName", Pub_Class.ClsPub.AppPath + "\\HXErp.ini");
