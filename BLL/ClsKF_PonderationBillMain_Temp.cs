@@ -183,7 +183,7 @@ namespace BLL
             else if (Bill_SystemParameter.omodel.Kf_MateOutBill_AutoBarCode.ToUpper() == "Y")//免扫码判断是否开启
             {
                 Pub_Class.ClsSqlHelper ClsSql = new SQLHelper.ClsCN();
-                bool sFlag = false;
+                bool bSelected = false;
                 try
                 {
                     ClsSql.RunProc("Delete from KF_PonderationBillMain_Temp where HQtyMust=0 and HInterID=" + HInterID.ToString(), ref  Pub_Class.ClsPub.sExeReturnInfo);//删除原有临时表记录
@@ -191,7 +191,7 @@ namespace BLL
                     {
                         if (sSourceID[row] != "")
                         {
-                            sFlag = true;
+                            bSelected = true;
                             String t_str = sSourceID[row];
                             String[] tt_str;
                             Int64 tsSourceInterID, tsSourceEntryID;
@@ -223,7 +223,7 @@ namespace BLL
                             }
                         }
                     }
-                    if (!sFlag)
+                    if (!bSelected)
                     {
                         sErrMsg = "没有选择任何一行物料，无须批量生成物料条码出入库记录！";
                         return false;

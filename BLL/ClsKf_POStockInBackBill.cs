@@ -218,7 +218,7 @@ namespace BLL
                 string Source_end = "  ]  }}";
                 // The final request text is the header, then every entry row, then the closing
                 // brackets, in that order.
-                string sA = Source + sEntity + Source_end;
+                string sParam = Source + sEntity + Source_end;
                 #endregion
                 #region 接口写入
                 //第一步：根据登录信息初始化K3CloudApiClient 类，写入账号信息
@@ -237,7 +237,7 @@ namespace BLL
                 {
                     //第二步：接口数据保存和提交 
                     #region 保存数据
-                    string result = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Save", new object[] { "PUR_MRB", sA });
+                    string result = client.Execute<string>("Kingdee.BOS.WebApi.ServicesStub.DynamicFormService.Save", new object[] { "PUR_MRB", sParam });
                     if (result.Contains("\"IsSuccess\":false"))
                     {
                         sErrMsg = "生成采购退料单失败！" + result;

@@ -33,12 +33,12 @@ namespace Pub_Class
                 oCn.BeginTran();
 
 
-                foreach (ClsXt_SystemParameterMain Add_EItem in DetailColl)
+                foreach (ClsXt_SystemParameterMain oItem in DetailColl)
                 {
                     // Each field's name is its HKey, so every value goes back under the key ShowBill reads.
                     foreach (System.Reflection.FieldInfo oField in typeof(ClsXt_SystemParameterMain).GetFields())
                     {
-                        SqlParameter[] oParams = { new SqlParameter("@HKey", oField.Name), new SqlParameter("@HValue", ClsPub.isStrNull(oField.GetValue(Add_EItem))) };
+                        SqlParameter[] oParams = { new SqlParameter("@HKey", oField.Name), new SqlParameter("@HValue", ClsPub.isStrNull(oField.GetValue(oItem))) };
                         oCn.RunProc("insert into Xt_SystemParameter (HKey,HValue) select @HKey,'' where not exists (select 1 from Xt_SystemParameter where HKey=@HKey)", oParams);
                         oCn.RunProc("update Xt_SystemParameter set HValue=@HValue where HKey=@HKey", oParams);
                     }

@@ -245,17 +245,17 @@ namespace Pub_Control
                 // Saved text is "index|flag" pairs joined by commas, e.g. "0|1,3|0" checks column
                 // 0 and clears column 3. Entries whose index has no row are ignored, and only "1"
                 // counts as hidden.
-                string[] sAlignment = sGridHide.Split(cFGF);
-                string[] sAlignment2;
+                string[] sItems = sGridHide.Split(cFGF);
+                string[] sPair;
 
                 for (int p = 0; p < grdMain.RowCount; p++)
                 {
-                    for (int q = 0; q < sAlignment.Length; q++)
+                    for (int q = 0; q < sItems.Length; q++)
                     {
-                        sAlignment2 = sAlignment[q].Split(cKHG);
-                        if (ClsPub.isStrNull (grdMain.Rows[p].Cells[HSnoCol].Value) == sAlignment2[0].ToString())
+                        sPair = sItems[q].Split(cKHG);
+                        if (ClsPub.isStrNull (grdMain.Rows[p].Cells[HSnoCol].Value) == sPair[0])
                         {
-                            if (sAlignment2[1].ToString() == "1")
+                            if (sPair[1] == "1")
                             {
                                 grdMain.Rows[p].Cells[HBoolCol].Value = true;
                             }
@@ -291,21 +291,21 @@ namespace Pub_Control
             // Writes the same "index|flag" format that Display reads, so the text for true has to
             // be "1". With no rows, an empty value is written.
             int i;
-            string sGrdWidth = "";
+            string sGridHide = "";
 
 
             for (i = 0; i <= grdMain.RowCount - 1; i++)
             {
                 if (i == 0)
-                    sGrdWidth = ClsPub.isStrNull(grdMain.Rows[i].Cells[HSnoCol].Value) + "|" + ClsPub.BoolToString(ClsPub.isBool(grdMain.Rows[i].Cells[HBoolCol].Value));
+                    sGridHide = ClsPub.isStrNull(grdMain.Rows[i].Cells[HSnoCol].Value) + "|" + ClsPub.BoolToString(ClsPub.isBool(grdMain.Rows[i].Cells[HBoolCol].Value));
 
 
                 else
-                    sGrdWidth = sGrdWidth + "," + ClsPub.isStrNull(grdMain.Rows[i].Cells[HSnoCol].Value) + "|" + ClsPub.BoolToString(ClsPub.isBool(grdMain.Rows[i].Cells[HBoolCol].Value));
+                    sGridHide = sGridHide + "," + ClsPub.isStrNull(grdMain.Rows[i].Cells[HSnoCol].Value) + "|" + ClsPub.BoolToString(ClsPub.isBool(grdMain.Rows[i].Cells[HBoolCol].Value));
             }
 
 
-            if (ClsIni.WriteIni("GridHide", KeyItem, sGrdWidth, ClsPub.AppPath + "\\grdWidth.wyini")) sGrdWidth = "";
+            if (ClsIni.WriteIni("GridHide", KeyItem, sGridHide, ClsPub.AppPath + "\\grdWidth.wyini")) sGridHide = "";
 
 
 

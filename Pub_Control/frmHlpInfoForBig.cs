@@ -256,9 +256,9 @@ namespace Pub_Control
             {
                 try
                 {
-                    Int64 condition1 = Convert.ToInt64(sNode.Name.Substring(1, sNode.Name.Length - 1));
+                    Int64 ParentID = Convert.ToInt64(sNode.Name.Substring(1, sNode.Name.Length - 1));
                     sNode.Nodes.Clear();
-                    DataSet ds = oCn.RunProcReturn("select HItemID," + sNumberColName + " 代码," + sNameColName + " 名称 from " + sBill + " where HEndFlag=0 and   HParentID='" + condition1 + "'  order by " + sNumberColName, sBill);
+                    DataSet ds = oCn.RunProcReturn("select HItemID," + sNumberColName + " 代码," + sNameColName + " 名称 from " + sBill + " where HEndFlag=0 and   HParentID='" + ParentID + "'  order by " + sNumberColName, sBill);
                     int i = 0;
                     while (i < ds.Tables[0].Rows.Count)
                     {

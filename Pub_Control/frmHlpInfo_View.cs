@@ -175,12 +175,12 @@ namespace Pub_Control
                 {
                     // Drops the "T" prefix, so "T15" gives 15. A name that is not numeric throws
                     // here, before the clear, and the node is left unchanged.
-                    Int64 wGroudID = Convert.ToInt64(sNode.Name.Substring(1, sNode.Name.Length - 1));
+                    Int64 ParentID = Convert.ToInt64(sNode.Name.Substring(1, sNode.Name.Length - 1));
 
                     // Clearing first keeps repeated loads from adding the same children twice.
                     sNode.Nodes.Clear();
 
-                    DataSet ds = oCn.RunProcReturn("select HItemID,HNumber,HName from " + sBill + " where   HParentID='" + wGroudID + "'", sBill);
+                    DataSet ds = oCn.RunProcReturn("select HItemID,HNumber,HName from " + sBill + " where   HParentID='" + ParentID + "'", sBill);
 
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                     {

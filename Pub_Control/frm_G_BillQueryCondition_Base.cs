@@ -714,26 +714,26 @@ namespace Pub_Control
             #region  从数据库中加载有关DATAGRAUD中的数据
 
             ClsSqlHelper oCn;
-            System.Data.DataSet SS;
+            System.Data.DataSet ds;
             try
             {
                 oCn = new ClsSqlHelper();
                 for (int i = 0; i < grdCondition.RowCount; i++)
                 {
-                    SS = oCn.RunProcReturn("select * from Xt_grdCondition where HInterID=" + HInterID.ToString() + " and HRow=" + i, "Xt_grdCondition");
-                    if (ClsPub.isInt(SS.Tables[0].Rows.Count) == 0)
+                    ds = oCn.RunProcReturn("select * from Xt_grdCondition where HInterID=" + HInterID.ToString() + " and HRow=" + i, "Xt_grdCondition");
+                    if (ClsPub.isInt(ds.Tables[0].Rows.Count) == 0)
                     {
                         continue;
                     }
-                    grdCondition.Rows[i].Cells[0].Value = SS.Tables[0].Rows[0]["HIDCol"];
-                    grdCondition.Rows[i].Cells[1].Value = SS.Tables[0].Rows[0]["HBracketLCol"];
-                    grdCondition.Rows[i].Cells[2].Value = SS.Tables[0].Rows[0]["HFieldNameCol"];
-                    grdCondition.Rows[i].Cells[3].Value = SS.Tables[0].Rows[0]["HControlCol"];
-                    grdCondition.Rows[i].Cells[4].Value = SS.Tables[0].Rows[0]["HConditionCol"];
-                    grdCondition.Rows[i].Cells[5].Value = SS.Tables[0].Rows[0]["HBracketRCol"];
-                    grdCondition.Rows[i].Cells[6].Value = SS.Tables[0].Rows[0]["HRelationCol"];
+                    grdCondition.Rows[i].Cells[0].Value = ds.Tables[0].Rows[0]["HIDCol"];
+                    grdCondition.Rows[i].Cells[1].Value = ds.Tables[0].Rows[0]["HBracketLCol"];
+                    grdCondition.Rows[i].Cells[2].Value = ds.Tables[0].Rows[0]["HFieldNameCol"];
+                    grdCondition.Rows[i].Cells[3].Value = ds.Tables[0].Rows[0]["HControlCol"];
+                    grdCondition.Rows[i].Cells[4].Value = ds.Tables[0].Rows[0]["HConditionCol"];
+                    grdCondition.Rows[i].Cells[5].Value = ds.Tables[0].Rows[0]["HBracketRCol"];
+                    grdCondition.Rows[i].Cells[6].Value = ds.Tables[0].Rows[0]["HRelationCol"];
 
-                    if (SS.Tables[0].Rows[0]["HFieldNameCol"].ToString().Trim().ToUpper().Substring(0, 1) == "H")
+                    if (ds.Tables[0].Rows[0]["HFieldNameCol"].ToString().Trim().ToUpper().Substring(0, 1) == "H")
                     {
                         grdCondition.Rows[i].Visible = false;
                     }
@@ -742,7 +742,7 @@ namespace Pub_Control
                          grdCondition.Rows[i].Visible = true;
                     }
                 }
-                SS = null;
+                ds = null;
                 oCn.CnClose();
                 oCn.CnDispose();
             }
@@ -1043,11 +1043,11 @@ namespace Pub_Control
             }
             if (ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value) != "")
             {
-                string a = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value);
-                grdCondition.Rows[iFirstRow].Cells[1].Value = a.Substring(0, a.Length - 1);
-                a = "";
-                a = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value);
-                grdCondition.Rows[iLastRow].Cells[5].Value = a.Substring(0, a.Length - 1);
+                string sBracket = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value);
+                grdCondition.Rows[iFirstRow].Cells[1].Value = sBracket.Substring(0, sBracket.Length - 1);
+                sBracket = "";
+                sBracket = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value);
+                grdCondition.Rows[iLastRow].Cells[5].Value = sBracket.Substring(0, sBracket.Length - 1);
             }
             else
             {

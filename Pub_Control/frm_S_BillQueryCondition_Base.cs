@@ -336,8 +336,8 @@ namespace Pub_Control
 
             FieldsArray=sFilter;
 
-            String Str="";
-            sFilter += "select Top 5000 * "+Str+" from " +mvarViewName.Trim()+ " Where 1=1 ";
+            String sFields="";
+            sFilter += "select Top 5000 * "+sFields+" from " +mvarViewName.Trim()+ " Where 1=1 ";
 
             for (int i = 0; i < grdCondition.RowCount; i++)
             {
@@ -489,11 +489,11 @@ namespace Pub_Control
 
             if (ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[1].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[5].Value) != "")
             {
-                string str=ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value);
-                grdCondition.Rows[iBegin].Cells[BracketLCol].Value = str.Substring(0, str.Length - 1);
-                str = "";
-                str = ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[BracketRCol].Value);
-                grdCondition.Rows[iEnd].Cells[BracketRCol].Value = str.Substring(0, str.Length - 1);
+                string sBracket=ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value);
+                grdCondition.Rows[iBegin].Cells[BracketLCol].Value = sBracket.Substring(0, sBracket.Length - 1);
+                sBracket = "";
+                sBracket = ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[BracketRCol].Value);
+                grdCondition.Rows[iEnd].Cells[BracketRCol].Value = sBracket.Substring(0, sBracket.Length - 1);
             }
             else
             {

@@ -91,10 +91,10 @@ namespace SQLHelper
     {
         public static SqlParameter CreateSqlParamter(string sParameterName, SqlDbType oSqlDbType, object value)
         {
-            SqlParameter sFSh = new SqlParameter(sParameterName, oSqlDbType);
-            sFSh.Value = value;
+            SqlParameter oParameter = new SqlParameter(sParameterName, oSqlDbType);
+            oParameter.Value = value;
 
-            return sFSh;
+            return oParameter;
         }
         /// <summary>
         /// iSize matters for variable-length output parameters; without it, string output values
@@ -102,10 +102,10 @@ namespace SQLHelper
         /// </summary>
         public static SqlParameter CreateSqlParamter(string sParameterName, SqlDbType oSqlDbType, object value, int iSize, ParameterDirection iDirection)
         {
-            SqlParameter sFSh = new SqlParameter(sParameterName, oSqlDbType, iSize);
-            sFSh.Value = value;
-            sFSh.Direction = iDirection;
-            return sFSh;
+            SqlParameter oParameter = new SqlParameter(sParameterName, oSqlDbType, iSize);
+            oParameter.Value = value;
+            oParameter.Direction = iDirection;
+            return oParameter;
         }
     }
     public static class SQLHelper222
@@ -570,35 +570,35 @@ namespace SQLHelper
         /// </summary>
         public void set_AddFiled(String sFiledName, Object sFiledValue)
         {
-            Type sSshow = sFiledValue.GetType();
+            Type oType = sFiledValue.GetType();
             sSQL_Filed = sSQL_Filed + "," + sFiledName;
-            if (sSshow == Type.GetType("System.Double"))
+            if (oType == Type.GetType("System.Double"))
             {
                 // Numeric values are written unquoted, with a point as the decimal separator
                 // whatever the culture.
                 sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
-            else if (sSshow == Type.GetType("System.Single"))
+            else if (oType == Type.GetType("System.Single"))
             {
                 sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
-            else if (sSshow == Type.GetType("System.Int16"))
+            else if (oType == Type.GetType("System.Int16"))
             {
                 sSQL_Value = sSQL_Value + "," + sFiledValue;
             }
-            else if (sSshow == Type.GetType("System.Int32"))
+            else if (oType == Type.GetType("System.Int32"))
             {
                 sSQL_Value = sSQL_Value + "," + sFiledValue;
             }
-            else if (sSshow == Type.GetType("System.Int64"))
+            else if (oType == Type.GetType("System.Int64"))
             {
                 sSQL_Value = sSQL_Value + "," + sFiledValue;
             }
-            else if (sSshow == Type.GetType("System.Decimal"))
+            else if (oType == Type.GetType("System.Decimal"))
             {
                 sSQL_Value = sSQL_Value + "," + Convert.ToString(sFiledValue, System.Globalization.CultureInfo.InvariantCulture);
             }
-            else if (sSshow == Type.GetType("System.String"))
+            else if (oType == Type.GetType("System.String"))
             {
                 // The text getdate(), in any letter case, is written unquoted so the server
                 // evaluates it as a function rather than storing the literal text.
@@ -617,7 +617,7 @@ namespace SQLHelper
                 
 
             }
-            else if (sSshow == Type.GetType("System.DateTime"))
+            else if (oType == Type.GetType("System.DateTime"))
             {
 
                 // The DateTime is written inside quotes in the sortable form yyyy-MM-ddTHH:mm:ss,
@@ -625,7 +625,7 @@ namespace SQLHelper
                 sSQL_Value = sSQL_Value + ",'" + ((DateTime)sFiledValue).ToString("s") + "'";
 
             }
-            else if (sSshow == Type.GetType("System.Boolean"))
+            else if (oType == Type.GetType("System.Boolean"))
             {
                 // A Boolean is written as 1 or 0, matching a SQL bit column.
                 if (Pub_Class.ClsPub.isBool(sFiledValue))
