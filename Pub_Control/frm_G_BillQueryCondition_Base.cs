@@ -475,9 +475,9 @@ namespace Pub_Control
             {
                 grdCondition.RowCount = x + 1;
 
-                grdCondition.Rows[x].Cells[2].Value = dsField.Tables[0].Rows[x]["column_name"].ToString().Trim();
+                grdCondition.Rows[x].Cells[FieldNameCol].Value = dsField.Tables[0].Rows[x]["column_name"].ToString().Trim();
 
-                grdCondition.Rows[x].Cells[0].Value = dsField.Tables[0].Rows[x]["data_type"].ToString().Trim();
+                grdCondition.Rows[x].Cells[IDCol].Value = dsField.Tables[0].Rows[x]["data_type"].ToString().Trim();
 
                 DataGridViewComboBoxCell cboRelation = new DataGridViewComboBoxCell();
                 cboRelation.FlatStyle = FlatStyle.System;
@@ -485,8 +485,8 @@ namespace Pub_Control
                 cboRelation.DropDownWidth = 10;
                 cboRelation.Items.Add("并且");
                 cboRelation.Items.Add("或者");
-                grdCondition.Rows[x].Cells[6] = cboRelation;
-                grdCondition.Rows[x].Cells[6].Value = "并且";
+                grdCondition.Rows[x].Cells[RelationCol] = cboRelation;
+                grdCondition.Rows[x].Cells[RelationCol].Value = "并且";
 
                  DataGridViewComboBoxCell cboCompare  = new DataGridViewComboBoxCell();
                 cboCompare.FlatStyle = FlatStyle.System;
@@ -503,7 +503,7 @@ namespace Pub_Control
                 cboCompare.Items.Add("包含");
                 cboCompare.Items.Add("左包含");
                 cboCompare.Items.Add("右包含");
-                grdCondition.Rows[x].Cells[3] = cboCompare;
+                grdCondition.Rows[x].Cells[ControlCol] = cboCompare;
 
                 if (dsField.Tables[0].Rows[x]["column_name"].ToString().Trim().ToUpper().Substring(0, 1) == "H")
                 {
@@ -548,13 +548,13 @@ namespace Pub_Control
             
             for(int i=0;i<grdCondition.RowCount;i++)
             {
-                strLink=CHStoENG(ClsPub.isStrNull(grdCondition.Rows[i].Cells[3].Value));
-                strLinkNext=CHStoENG(ClsPub.isStrNull(grdCondition.Rows[i].Cells[6].Value));
+                strLink=CHStoENG(ClsPub.isStrNull(grdCondition.Rows[i].Cells[ControlCol].Value));
+                strLinkNext=CHStoENG(ClsPub.isStrNull(grdCondition.Rows[i].Cells[RelationCol].Value));
                 if(strLink.Trim().Length==0)			
                 {
 
 
-                    if(ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value).Trim().Length!=0 ||ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value).Trim().Length!=0)
+                    if(ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value).Trim().Length!=0 ||ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value).Trim().Length!=0)
                     {
                         MessageBox.Show("第"+i.ToString()+"行没有条件,不应该有括号出现,请取消此括号！","提示");
                         return false;
@@ -566,63 +566,63 @@ namespace Pub_Control
                 {
                     case "LIKE":
                         //遇到LIKE这个词
-                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value)  +
-                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+" LIKE '%"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Trim().Replace("'", "''")+"%' "+
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value)  +
+                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+" LIKE '%"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''")+"%' "+
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                         break;
                     case "LIKEL":
                          //遇到LIKEL这个词
-                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value)  +
-                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+" LIKE '"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Trim().Replace("'", "''")+"%' "+
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value)  +
+                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+" LIKE '"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''")+"%' "+
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                         break;
                     case "LIKER":
                         //遇到LIKER这个词
-                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value)  +
-                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+" LIKE '%"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Trim().Replace("'", "''")+"' "+
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                        SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value)  +
+                            " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+" LIKE '%"+ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''")+"' "+
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                         break;
                     default:
-                        switch (ClsPub.isStrNull(grdCondition.Rows[i].Cells[0].Value).Trim().ToUpper() )
+                        switch (ClsPub.isStrNull(grdCondition.Rows[i].Cells[IDCol].Value).Trim().ToUpper() )
                         {
                             case "BIT":
-                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value), out sNumber))
+                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value), out sNumber))
                                 {
                                     MessageBox.Show("第"+i.ToString()+"行的数值不是有效的数字！","提示");
                                     return false;
                                 }
-                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value)  +
-                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+strLink+   " "+
+                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value)  +
+                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+strLink+   " "+
                                     sNumber+"  "+
-                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                                 break;
                             case "MONEY":
-                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value), out sNumber))
+                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value), out sNumber))
                                 {
                                     MessageBox.Show("第"+i.ToString()+"行的数值不是有效的数字！","提示");
                                     return false;
                                 }
-                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value) +
-                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+strLink+    "" +
+                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) +
+                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+strLink+    "" +
                                     sNumber 
-                                    +" "+    ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                                    +" "+    ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                                 break;
                             case "DECIMAL":
-                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value), out sNumber))
+                                if (!TryFormatNumber(ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value), out sNumber))
                                 {
                                     MessageBox.Show("第"+i.ToString()+"行的数值不是有效的数字！","提示");
                                     return false;
                                 }
-                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value) +
-                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+strLink+    "" +
+                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) +
+                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+strLink+    "" +
                                     sNumber 
-                                    +" "+    ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                                    +" "+    ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                                 break;
                             default:
-                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value) +
-                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value)+strLink+    "'" +
-                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Replace("'", "''") +"' "+
-                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) +" "+strLinkNext.Trim() +" ";
+                                SqlWhere=SqlWhere +ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) +
+                                    " "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value)+strLink+    "'" +
+                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Replace("'", "''") +"' "+
+                                    ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) +" "+strLinkNext.Trim() +" ";
                                 break;
 
                         }
@@ -725,13 +725,13 @@ namespace Pub_Control
                     {
                         continue;
                     }
-                    grdCondition.Rows[i].Cells[0].Value = ds.Tables[0].Rows[0]["HIDCol"];
-                    grdCondition.Rows[i].Cells[1].Value = ds.Tables[0].Rows[0]["HBracketLCol"];
-                    grdCondition.Rows[i].Cells[2].Value = ds.Tables[0].Rows[0]["HFieldNameCol"];
-                    grdCondition.Rows[i].Cells[3].Value = ds.Tables[0].Rows[0]["HControlCol"];
-                    grdCondition.Rows[i].Cells[4].Value = ds.Tables[0].Rows[0]["HConditionCol"];
-                    grdCondition.Rows[i].Cells[5].Value = ds.Tables[0].Rows[0]["HBracketRCol"];
-                    grdCondition.Rows[i].Cells[6].Value = ds.Tables[0].Rows[0]["HRelationCol"];
+                    grdCondition.Rows[i].Cells[IDCol].Value = ds.Tables[0].Rows[0]["HIDCol"];
+                    grdCondition.Rows[i].Cells[BracketLCol].Value = ds.Tables[0].Rows[0]["HBracketLCol"];
+                    grdCondition.Rows[i].Cells[FieldNameCol].Value = ds.Tables[0].Rows[0]["HFieldNameCol"];
+                    grdCondition.Rows[i].Cells[ControlCol].Value = ds.Tables[0].Rows[0]["HControlCol"];
+                    grdCondition.Rows[i].Cells[ConditionCol].Value = ds.Tables[0].Rows[0]["HConditionCol"];
+                    grdCondition.Rows[i].Cells[BracketRCol].Value = ds.Tables[0].Rows[0]["HBracketRCol"];
+                    grdCondition.Rows[i].Cells[RelationCol].Value = ds.Tables[0].Rows[0]["HRelationCol"];
 
                     if (ds.Tables[0].Rows[0]["HFieldNameCol"].ToString().Trim().ToUpper().Substring(0, 1) == "H")
                     {
@@ -848,10 +848,10 @@ namespace Pub_Control
                         oCn.RunProc("Insert Into Xt_grdCondition   " +
                             "(HInterID,HUserID,HBillName,HRow,HIDCol,HBracketLCol,HFieldNameCol,HControlCol,HConditionCol,HBracketRCol,HRelationCol)" +
                             "  values(" + HInterID.ToString() + ",'" + ClsPub.isStrNull(ClsPub.CurUserName).Replace("'", "''") + "','" + ViewName.Trim().Replace("'", "''") + "'," + i + ",'" + 
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[0].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value).Replace("'", "''") + "','" + 
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[3].Value).Replace("'", "''") + "','" + 
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value).Replace("'","''") + "','" +
-                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[6].Value).Replace("'", "''") + "')");
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[IDCol].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value).Replace("'", "''") + "','" + 
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ControlCol].Value).Replace("'", "''") + "','" + 
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value).Replace("'","''") + "','" +
+                            ClsPub.isStrNull(grdCondition.Rows[i].Cells[RelationCol].Value).Replace("'", "''") + "')");
 
                         
                     }
@@ -898,12 +898,12 @@ namespace Pub_Control
             grdCondition.GridColor = Color.LightGray;
 
             
-            grdCondition.Columns[1].HeaderText = "左括号";
-            grdCondition.Columns[2].HeaderText = "字段名称";
-            grdCondition.Columns[3].HeaderText = "比较关系";
-            grdCondition.Columns[4].HeaderText ="数值";
-            grdCondition.Columns[5].HeaderText = "右括号";
-            grdCondition.Columns[6].HeaderText = "逻辑";
+            grdCondition.Columns[BracketLCol].HeaderText = "左括号";
+            grdCondition.Columns[FieldNameCol].HeaderText = "字段名称";
+            grdCondition.Columns[ControlCol].HeaderText = "比较关系";
+            grdCondition.Columns[ConditionCol].HeaderText ="数值";
+            grdCondition.Columns[BracketRCol].HeaderText = "右括号";
+            grdCondition.Columns[RelationCol].HeaderText = "逻辑";
 
 
 
@@ -914,13 +914,13 @@ namespace Pub_Control
             grdCondition.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;       
             grdCondition.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;     
 
-            grdCondition.Columns[0].Visible = false;
-            grdCondition.Columns[1].Width = 50;
-            grdCondition.Columns[2].Width = 120;
-            grdCondition.Columns[3].Width = 60;
-            grdCondition.Columns[4].Width = 90;
-            grdCondition.Columns[5].Width = 50;
-            grdCondition.Columns[6].Width = 50;
+            grdCondition.Columns[IDCol].Visible = false;
+            grdCondition.Columns[BracketLCol].Width = 50;
+            grdCondition.Columns[FieldNameCol].Width = 120;
+            grdCondition.Columns[ControlCol].Width = 60;
+            grdCondition.Columns[ConditionCol].Width = 90;
+            grdCondition.Columns[BracketRCol].Width = 50;
+            grdCondition.Columns[RelationCol].Width = 50;
 
 
             //所有的列都不能排序
@@ -1008,8 +1008,8 @@ namespace Pub_Control
                 return;
             }
             //加上括号
-            grdCondition.Rows[iFirstRow].Cells[1].Value = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value) + "(";
-            grdCondition.Rows[iLastRow].Cells[5].Value = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value) + ")";
+            grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value) + "(";
+            grdCondition.Rows[iLastRow].Cells[BracketRCol].Value = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[BracketRCol].Value) + ")";
         }
 
         private void cmdUNBracket_Click(object sender, EventArgs e)
@@ -1041,17 +1041,17 @@ namespace Pub_Control
                     }
                 }
             }
-            if (ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value) != "")
+            if (ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[BracketRCol].Value) != "")
             {
-                string sBracket = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value);
-                grdCondition.Rows[iFirstRow].Cells[1].Value = sBracket.Substring(0, sBracket.Length - 1);
+                string sBracket = ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value);
+                grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value = sBracket.Substring(0, sBracket.Length - 1);
                 sBracket = "";
-                sBracket = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[5].Value);
-                grdCondition.Rows[iLastRow].Cells[5].Value = sBracket.Substring(0, sBracket.Length - 1);
+                sBracket = ClsPub.isStrNull(grdCondition.Rows[iLastRow].Cells[BracketRCol].Value);
+                grdCondition.Rows[iLastRow].Cells[BracketRCol].Value = sBracket.Substring(0, sBracket.Length - 1);
             }
             else
             {
-                if (ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[1].Value) == "")
+                if (ClsPub.isStrNull(grdCondition.Rows[iFirstRow].Cells[BracketLCol].Value) == "")
                 {
                     MessageBox.Show("选择的第一行没有括号！", "提示");
                 }
@@ -1068,8 +1068,8 @@ namespace Pub_Control
             
             if (grdCondition.CurrentRow != null)
             {
-                CopyField =ClsPub.isStrNull( grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[2].Value);
-                CopyDataType = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[0].Value);
+                CopyField =ClsPub.isStrNull( grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[FieldNameCol].Value);
+                CopyDataType = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[IDCol].Value);
                 
                 cmdPaste.Enabled = true;
             }
@@ -1083,8 +1083,8 @@ namespace Pub_Control
                 return;
             }
             grdCondition.Rows.Insert(grdCondition.CurrentRow.Index, 1);
-            grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[0].Value = CopyDataType;
-            grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[2].Value = CopyField;
+            grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[IDCol].Value = CopyDataType;
+            grdCondition.Rows[grdCondition.CurrentRow.Index -1].Cells[FieldNameCol].Value = CopyField;
 
 
 
@@ -1094,9 +1094,9 @@ namespace Pub_Control
             cboRelation.DropDownWidth = 10;
             cboRelation.Items.Add("并且");
             cboRelation.Items.Add("或者");
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[6] = cboRelation;
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[RelationCol] = cboRelation;
 
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[6].Value = "并且";
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[RelationCol].Value = "并且";
 
             DataGridViewComboBoxCell cboCompare = new DataGridViewComboBoxCell();
             cboCompare.FlatStyle = FlatStyle.System;
@@ -1115,7 +1115,7 @@ namespace Pub_Control
             cboCompare.Items.Add("右包含");
 
 
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[3] = cboCompare;
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[ControlCol] = cboCompare;
         }
 
         private void cmdDelete_Click(object sender, EventArgs e)
@@ -1143,7 +1143,7 @@ namespace Pub_Control
 
         private void grdCondition_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            if ((grdCondition.CurrentCell.ColumnIndex != 3 && grdCondition.CurrentCell.ColumnIndex != 4 && grdCondition.CurrentCell.ColumnIndex != 6))
+            if ((grdCondition.CurrentCell.ColumnIndex != ControlCol && grdCondition.CurrentCell.ColumnIndex != ConditionCol && grdCondition.CurrentCell.ColumnIndex != RelationCol))
             {
                 e.Cancel = true;
             }

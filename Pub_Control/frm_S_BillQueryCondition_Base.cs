@@ -58,8 +58,8 @@ namespace Pub_Control
             for (int x = 0; x < rs.Tables[0].Rows.Count; x++)
             {
                 grdCondition.RowCount = x + 1;
-                grdCondition.Rows[x].Cells[2].Value = rs.Tables[0].Rows[x]["column_name"].ToString().Trim();
-                grdCondition.Rows[x].Cells[0].Value = rs.Tables[0].Rows[x]["data_type"].ToString().Trim();
+                grdCondition.Rows[x].Cells[FieldNameCol].Value = rs.Tables[0].Rows[x]["column_name"].ToString().Trim();
+                grdCondition.Rows[x].Cells[IDCol].Value = rs.Tables[0].Rows[x]["data_type"].ToString().Trim();
 
                 //关系
                 DataGridViewComboBoxCell oCB = new DataGridViewComboBoxCell();
@@ -68,8 +68,8 @@ namespace Pub_Control
                 oCB.DropDownWidth = 10;
                 oCB.Items.Add("并且");
                 oCB.Items.Add("或者");
-                grdCondition.Rows[x].Cells[6] = oCB;
-                grdCondition.Rows[x].Cells[6].Value = "并且";
+                grdCondition.Rows[x].Cells[RelationCol] = oCB;
+                grdCondition.Rows[x].Cells[RelationCol].Value = "并且";
 
                 //关系符   
                 DataGridViewComboBoxCell oCB1 = new DataGridViewComboBoxCell();
@@ -83,7 +83,7 @@ namespace Pub_Control
                 oCB1.Items.Add("<>"); oCB1.Items.Add("包含");
                 oCB1.Items.Add("左包含"); oCB1.Items.Add("右包含");
 
-                grdCondition.Rows[x].Cells[3] = oCB1;
+                grdCondition.Rows[x].Cells[ControlCol] = oCB1;
                 if (rs.Tables[0].Rows[x]["column_name"].ToString().Trim().ToUpper().Substring(0, 1) == "H") 
                 {//H开头的字段隐藏
                     grdCondition.Rows[x].Visible = false;
@@ -127,13 +127,13 @@ namespace Pub_Control
                     }
                     else
                     {
-                        grdCondition.Rows[i].Cells[0].Value = rs.Tables[0].Rows[0]["HIDCol"];
-                        grdCondition.Rows[i].Cells[1].Value = rs.Tables[0].Rows[0]["HBracketLCol"];
-                        grdCondition.Rows[i].Cells[2].Value = rs.Tables[0].Rows[0]["HFieldNameCol"];
-                        grdCondition.Rows[i].Cells[3].Value = rs.Tables[0].Rows[0]["HControlCol"];
-                        grdCondition.Rows[i].Cells[4].Value = rs.Tables[0].Rows[0]["HConditionCol"]; ;
-                        grdCondition.Rows[i].Cells[5].Value = rs.Tables[0].Rows[0]["HBracketRCol"];
-                        grdCondition.Rows[i].Cells[6].Value = rs.Tables[0].Rows[0]["HRelationCol"];
+                        grdCondition.Rows[i].Cells[IDCol].Value = rs.Tables[0].Rows[0]["HIDCol"];
+                        grdCondition.Rows[i].Cells[BracketLCol].Value = rs.Tables[0].Rows[0]["HBracketLCol"];
+                        grdCondition.Rows[i].Cells[FieldNameCol].Value = rs.Tables[0].Rows[0]["HFieldNameCol"];
+                        grdCondition.Rows[i].Cells[ControlCol].Value = rs.Tables[0].Rows[0]["HControlCol"];
+                        grdCondition.Rows[i].Cells[ConditionCol].Value = rs.Tables[0].Rows[0]["HConditionCol"]; ;
+                        grdCondition.Rows[i].Cells[BracketRCol].Value = rs.Tables[0].Rows[0]["HBracketRCol"];
+                        grdCondition.Rows[i].Cells[RelationCol].Value = rs.Tables[0].Rows[0]["HRelationCol"];
                     }
                 }
             }catch(Exception ex)
@@ -199,7 +199,7 @@ namespace Pub_Control
 
                 for (int i = 0; i < grdCondition.RowCount; i++)
                 {
-                    mySql.RunProc("Insert Into Xt_grdCondition   (HUserID,HBillName,HRow,HIDCol,HBracketLCol,HFieldNameCol,HControlCol,HConditionCol,HBracketRCol,HRelationCol)  values('" + ClsPub.isStrNull(ClsPub.CurUserName).Replace("'", "''") + "','" + ViewName.Trim().Replace("'", "''") + "'," + i + ",'" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[0].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[1].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[2].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[3].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[4].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[6].Value) + "')");
+                    mySql.RunProc("Insert Into Xt_grdCondition   (HUserID,HBillName,HRow,HIDCol,HBracketLCol,HFieldNameCol,HControlCol,HConditionCol,HBracketRCol,HRelationCol)  values('" + ClsPub.isStrNull(ClsPub.CurUserName).Replace("'", "''") + "','" + ViewName.Trim().Replace("'", "''") + "'," + i + ",'" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[IDCol].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ControlCol].Value) + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value).Replace("'", "''") + "','" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[RelationCol].Value) + "')");
 
                 }
                 mySql.Commit();
@@ -255,11 +255,11 @@ namespace Pub_Control
             grdCondition.GridColor = System.Drawing.Color.LightGray;
 
             grdCondition.Columns[BracketLCol].HeaderText = "左括号";
-            grdCondition.Columns[2].HeaderText = "字段名称";
-            grdCondition.Columns[3].HeaderText = "比较关系";
-            grdCondition.Columns[4].HeaderText = "数值";
-            grdCondition.Columns[5].HeaderText = "右括号";
-            grdCondition.Columns[6].HeaderText = "逻辑";
+            grdCondition.Columns[FieldNameCol].HeaderText = "字段名称";
+            grdCondition.Columns[ControlCol].HeaderText = "比较关系";
+            grdCondition.Columns[ConditionCol].HeaderText = "数值";
+            grdCondition.Columns[BracketRCol].HeaderText = "右括号";
+            grdCondition.Columns[RelationCol].HeaderText = "逻辑";
 
             grdCondition.EditMode = DataGridViewEditMode.EditOnEnter;
             grdCondition.RowsDefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
@@ -268,7 +268,7 @@ namespace Pub_Control
             grdCondition.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
 
             
-            grdCondition.Columns[0].Visible = false;
+            grdCondition.Columns[IDCol].Visible = false;
             grdCondition.Columns[BracketLCol].Width = 50;
             grdCondition.Columns[FieldNameCol].Width = 120;
             grdCondition.Columns[ControlCol].Width = 60;
@@ -354,13 +354,13 @@ namespace Pub_Control
                             break;
                         case "LIKEL":
 
-                             sCondition += ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) + " " + ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value) + " LIKE '" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''") + "%' " + ClsPub.isStrNull(grdCondition.Rows[i].Cells[5].Value) + " " + sRelation.Trim() + " ";
+                             sCondition += ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) + " " + ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value) + " LIKE '" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''") + "%' " + ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value) + " " + sRelation.Trim() + " ";
                             break;
 			            case "LIKER":
                             sCondition += ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketLCol].Value) + " " + ClsPub.isStrNull(grdCondition.Rows[i].Cells[FieldNameCol].Value) + " LIKE '%" + ClsPub.isStrNull(grdCondition.Rows[i].Cells[ConditionCol].Value).Trim().Replace("'", "''") + "' "+ClsPub.isStrNull(grdCondition.Rows[i].Cells[BracketRCol].Value)+" "+sRelation.Trim()+" ";
 			                break;
                         default:
-                            switch (ClsPub.isStrNull(grdCondition.Rows[i].Cells[0].Value).Trim().ToUpper())
+                            switch (ClsPub.isStrNull(grdCondition.Rows[i].Cells[IDCol].Value).Trim().ToUpper())
                             {
                                 case "BIT":
                                     if (!TryFormatNumber(grdCondition.Rows[i].Cells[ConditionCol].Value, out sNumber))
@@ -453,8 +453,8 @@ namespace Pub_Control
                 return;
             }
 
-            grdCondition.Rows[iBegin].Cells[1].Value = ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[1].Value) + "(";
-            grdCondition.Rows[iEnd].Cells[5].Value = ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[BracketRCol].Value) + ")";
+            grdCondition.Rows[iBegin].Cells[BracketLCol].Value = ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value) + "(";
+            grdCondition.Rows[iEnd].Cells[BracketRCol].Value = ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[BracketRCol].Value) + ")";
 
         }
 
@@ -487,7 +487,7 @@ namespace Pub_Control
                 }
             }
 
-            if (ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[1].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[5].Value) != "")
+            if (ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value) != "" && ClsPub.isStrNull(grdCondition.Rows[iEnd].Cells[BracketRCol].Value) != "")
             {
                 string sBracket=ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value);
                 grdCondition.Rows[iBegin].Cells[BracketLCol].Value = sBracket.Substring(0, sBracket.Length - 1);
@@ -497,7 +497,7 @@ namespace Pub_Control
             }
             else
             {
-                if (ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[1].Value) == "")
+                if (ClsPub.isStrNull(grdCondition.Rows[iBegin].Cells[BracketLCol].Value) == "")
                 {
                     MessageBox.Show("选择的第一行没有括号！", "提示");
                 }
@@ -512,8 +512,8 @@ namespace Pub_Control
         {
             if (grdCondition.CurrentRow != null)
             {
-                CopyField = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[2].Value);
-                CopyDataType = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[0].Value);
+                CopyField = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[FieldNameCol].Value);
+                CopyDataType = ClsPub.isStrNull(grdCondition.Rows[grdCondition.CurrentRow.Index].Cells[IDCol].Value);
                 cmdPaste.Enabled = true;
             }
 
@@ -525,8 +525,8 @@ namespace Pub_Control
                 return;
             }
             grdCondition.Rows.Insert(grdCondition.CurrentRow.Index, 1);
-            grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[0].Value = CopyDataType;
-            grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[2].Value = CopyField;
+            grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[IDCol].Value = CopyDataType;
+            grdCondition.Rows[grdCondition.CurrentRow.Index-1].Cells[FieldNameCol].Value = CopyField;
 
             //关系
             DataGridViewComboBoxCell oCB = new DataGridViewComboBoxCell();
@@ -535,8 +535,8 @@ namespace Pub_Control
             oCB.DropDownWidth = 10;
             oCB.Items.Add("并且");
             oCB.Items.Add("或者");
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[6] = oCB;
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[6].Value = "并且";
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[RelationCol] = oCB;
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[RelationCol].Value = "并且";
 
             //关系符   
             DataGridViewComboBoxCell oCB1 = new DataGridViewComboBoxCell();
@@ -550,7 +550,7 @@ namespace Pub_Control
             oCB1.Items.Add("<>"); oCB1.Items.Add("包含");
             oCB1.Items.Add("左包含"); oCB1.Items.Add("右包含");
 
-            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[3] = oCB1;
+            grdCondition.Rows[grdCondition.CurrentRow.Index - 1].Cells[ControlCol] = oCB1;
 
 
         }
